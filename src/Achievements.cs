@@ -33,9 +33,9 @@ public class Achievements : MonoBehaviour
 		if(DataManager.instance == null)
 			return;
 
-		// Checks run only at the menu, but on every frame there, so each achievement must be
-		// marked unlocked before it is reported.
-		if (Multiplayer.Instance.e_GameState == Multiplayer.E_GameState.E_GAME_MENU) 
+		// Checks run only outside a multiplayer match, but on every frame, so each achievement must
+		// be marked unlocked before it is reported.
+		if (Multiplayer.Instance.e_GameState == Multiplayer.E_GameState.E_None) 
 		{
 			if (!GameInfo.Instance ().isAchievementUnlocked (GameInfo.Instance ().getEra (), 1)) 
 			{

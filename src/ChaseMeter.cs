@@ -124,7 +124,7 @@ public class ChaseMeter : MonoBehaviour {
         {
             // Objectives are checked against the current gap before the dot and colour are
             // updated, so a completed chase switches state in this same frame.
-            ObjectivesManager.Instatnce.checkChaseObjectives(DataManager.instance.getBttDistance());
+            ObjectivesManager.Instatnce.checkChaseObjectives((int)DataManager.instance.getBttDistance());
             m_bttNewDistY = m_bttStartPos - (m_maxMeterHeight / m_maxMeterDist) * DataManager.instance.getBttDistance();
             m_bttDot.transform.localPosition = new Vector3(m_bttDot.transform.localPosition.x, m_bttNewDistY, m_bttDot.transform.localPosition.z);
 

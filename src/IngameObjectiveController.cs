@@ -113,8 +113,8 @@ public class IngameObjectiveController : MonoBehaviour {
 		Transform popupTitle = container.FindChild ("Title");
 		Transform popupMsgTF = container.FindChild ("Message");
 		
-		CollectableObjective colObjectve = null;
-		ChaseObjective chsObj=null;
+		CollectableObjective colObjectve;
+		ChaseObjective chsObj;
 		
 		E_ObjectiveType type = ObjectivesManager.Instatnce.getObjectiveTypeForID (objectiveId);
 		SectionManager.E_Era objEra = ObjectivesManager.Instatnce.getEraForObjectiveID (objectiveId);

@@ -18,6 +18,7 @@ public class Multiplayer : RealTimeMultiplayerListener
 	public enum E_GameState
 	{
 		E_None,
+		E_Invalid = E_None,
 		E_Invited,
 		E_Connected,
 		E_SettingUp,

@@ -625,7 +625,7 @@ public class PlayerAnimation : MonoBehaviour {
 	/// start once; false (as run() uses) means the state is entered without a fresh one-shot start,
 	/// so an already playing Run is not restarted.
 	/// </summary>
-	public void ChangeAnimationState(PlayerAnimationState state_, bool playOnce = true)
+	public void ChangeAnimationState(PlayerAnimationState state_, bool playOnce = true, object unused = null)
 	{
 		m_animState = state_;
 		m_playAnimationOnce = playOnce;

@@ -26,7 +26,7 @@ public class ProgressBar : MonoBehaviour {
 
 	void Awake()
 	{
-		if (Multiplayer.Instance.e_GameState == Multiplayer.GameState.E_Singleplayer)
+		if (Multiplayer.Instance.e_GameState == Multiplayer.E_GameState.E_None)
 		{
 			if (sInstance == null)
 				sInstance = this;
@@ -42,7 +42,7 @@ public class ProgressBar : MonoBehaviour {
 	{
 		get
 		{
-			if (Multiplayer.Instance.e_GameState == Multiplayer.GameState.E_Singleplayer)
+			if (Multiplayer.Instance.e_GameState == Multiplayer.E_GameState.E_None)
 			{
 				return sInstance;
 			}
@@ -84,7 +84,7 @@ public class ProgressBar : MonoBehaviour {
 	/// </summary>
 	public void FillCrystalBar(float amount)
 	{
-		if (Multiplayer.Instance.e_GameState == Multiplayer.GameState.E_Singleplayer)
+		if (Multiplayer.Instance.e_GameState == Multiplayer.E_GameState.E_None)
 		{
 			_clipTopRight = new Vector2(1, amount);
 			if (transform.gameObject != null)

@@ -233,7 +233,7 @@ public class SoundManager : MonoBehaviour {
 		sfxClips.Add(BeforeGamerOver.name, BeforeGamerOver);
 	}
 
-	public void playeSfxSound(string clipName , float volume ,bool loop = false)
+	public void playeSfxSound(string clipName , float volume = 1f ,bool loop = false)
 	{
 		if(GameInfo.Instance().getSfxOn())
 		{

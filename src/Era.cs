@@ -1,0 +1,4 @@
+// GUIStateManager imports this namespace; the game keeps nothing in it.
+namespace Era
+{
+}

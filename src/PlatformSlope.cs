@@ -1,0 +1,9 @@
+/// <summary>
+/// Whether a platform is flat, climbs or descends.
+/// </summary>
+public enum PlatformSlope
+{
+	None = 0,
+	Up,
+	Down,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Scenery placed beside the platform of the same local index.
+/// </summary>
+public class SceneObject : InfiniteObject
+{
+}
