@@ -36,6 +36,7 @@ public class GameManager : MonoBehaviour
 	{
 		FlurryManager.Instance().init();
 		SectionManager.Instance().init();
+		spawnCharacter();
 	}
 
 	void Update()

@@ -131,7 +131,7 @@ public class InfiniteObjectGenerator : MonoBehaviour
 		{
 			if(bonusCoins != null)
 			{
-				GameObject coins = addExtra(piece, bonusCoins, new Vector3(0, pickupHeight, length / 2));
+				GameObject coins = addExtra(piece, bonusCoins, Vector3.zero);
 				platformCoinCount += coins.transform.childCount;
 			}
 			return;

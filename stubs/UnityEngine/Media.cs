@@ -210,7 +210,8 @@ namespace UnityEngine
 
         public bool Play() => m_Clip != null && Play(m_Clip.name);
 
-        // One clip at a time: the others stop; the named one restarts unless already playing.
+        // One clip at a time: the others stop and rewind; the named one plays on from its time,
+        // which a stop or a natural end has put back to 0.
         public bool Play(string animation)
         {
             AnimationState target = this[animation];
@@ -223,10 +224,6 @@ namespace UnityEngine
                     s.time = 0f;
                     s.weight = 0f;
                 }
-            }
-            if (!target.enabled)
-            {
-                target.time = 0f;
             }
             target.enabled = true;
             target.weight = 1f;
