@@ -14,7 +14,7 @@ namespace TimeRunner.Tests
     /// </summary>
     public class Game
     {
-        readonly AssemblyLoadContext m_context = new AssemblyLoadContext(null, true);
+        readonly AssemblyLoadContext m_context = new Fresh();
         Func<string, string> m_host;
         public readonly string Data;
         public readonly List<string> Log = new List<string>();
@@ -22,11 +22,6 @@ namespace TimeRunner.Tests
         public Game(string dataDir)
         {
             Data = dataDir;
-            m_context.Resolving += (context, name) =>
-            {
-                string file = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
-                return File.Exists(file) ? context.LoadFromAssemblyPath(file) : null;
-            };
             SetStatic("UnityEngine.Engine", "PersistentDataPath", dataDir);
         }
 
@@ -104,6 +99,20 @@ namespace TimeRunner.Tests
         public void SetStatic(string type, string field, object value)
         {
             Type(type).GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+        }
+
+        /// <summary>Loads the game's own assemblies afresh; the framework's stay shared.</summary>
+        class Fresh : AssemblyLoadContext
+        {
+            public Fresh() : base(null, true)
+            {
+            }
+
+            protected override Assembly Load(AssemblyName name)
+            {
+                string file = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+                return name.Name != "Tests" && File.Exists(file) && !name.Name.StartsWith("xunit") ? LoadFromAssemblyPath(file) : null;
+            }
         }
 
         public static string NewDataDir()

@@ -121,6 +121,11 @@ namespace UnityEngine
             }
 
             Time.Advance(1.0 / FrameRate);
+            // While a request is on its way, frames take real time, as on a device.
+            if (WWW.Pending)
+            {
+                System.Threading.Thread.Sleep(1000 / FrameRate);
+            }
             WWW.Snapshot();
             AsyncOperation.Snapshot();
             Input.NextFrame(s_NextTouches, s_NextKeys);

@@ -194,6 +194,8 @@ namespace UnityEngine
             }
         }
 
+        internal static bool Pending => s_Live.Count > 0;
+
         internal static void Snapshot()
         {
             foreach (WWW w in s_Live.ToArray())
