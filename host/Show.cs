@@ -29,6 +29,11 @@ namespace Host
             }
             o.WriteLine("texts: " + string.Join(" | ", texts));
             o.WriteLine("buttons: " + string.Join(" ", Buttons().Select(b => b.name).Concat(Engine.GuiButtons.Select(g => "[" + g + "]"))));
+            if (SoundManager.instance != null)
+            {
+                AudioSource music = SoundManager.instance.GetComponent<AudioSource>();
+                o.WriteLine("music: " + (music.clip == null ? "-" : music.clip.name + (music.isPlaying ? " playing" : " stopped")));
+            }
             if (GameManager.instance != null && GameManager.instance.isGameActive())
             {
                 PlayerController player = PlayerController.instance;

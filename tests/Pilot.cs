@@ -1,0 +1,65 @@
+using System;
+
+namespace TimeRunner.Tests
+{
+    /// <summary>
+    /// Plays a run as a player would: from the menu to the track, then swiping at each jump,
+    /// slide, gap and turn it meets, until a condition holds.
+    /// </summary>
+    public static class Pilot
+    {
+        /// <summary>From a first launch to a running game in the futuristic era, tutorial declined.</summary>
+        public static Game StartRun(params string[] args)
+        {
+            Game game = Game.Launch(Game.NewDataDir(), args);
+            game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
+            game.Do("tap OnOKClick");
+            game.Do("tap OnOKClick");
+            game.Do("tap play_Button_Click");
+            game.Do("tap OnConfirmationNoClick");
+            game.WaitFor(() => game.Show("buttons:").Contains("OnObjectiveContinue"), 10);
+            game.Do("tap OnObjectiveContinue");
+            return game;
+        }
+
+        public static dynamic Player(Game game)
+        {
+            return game.Get("PlayerController", "instance");
+        }
+
+        /// <summary>The current piece's name and how far along it the player is.</summary>
+        public static string Piece(Game game, out float along)
+        {
+            dynamic player = Player(game);
+            dynamic piece = player.platformObject;
+            along = piece == null ? 0 : (float)piece.transform.InverseTransformPoint(player.transform.position).z;
+            return piece == null ? "" : (string)piece.name;
+        }
+
+        public static bool Dead(Game game)
+        {
+            return (bool)game.Get("GameManager", "instance").m_isGameOver;
+        }
+
+        /// <summary>Runs on, clearing what comes, until done says so or the player dies.</summary>
+        public static bool RunUntil(Game game, Func<string, float, bool> done, float seconds = 120)
+        {
+            for (float t = 0; t < seconds && !Dead(game); t += 0.1f)
+            {
+                float along;
+                string piece = Piece(game, out along);
+                if (done(piece, along))
+                    return true;
+                bool jumping = (bool)Player(game).isJumping;
+                if ((piece.Contains("Jump") || piece.Contains("Gap")) && along > 3f && along < 6.5f && !jumping)
+                    game.Do("swipe up");
+                else if (piece.Contains("Slide") && along > 2f && along < 5.5f && !(bool)Player(game).getIsSliding())
+                    game.Do("swipe down");
+                else if (piece.Contains("Turn") && along > 2.5f && !(bool)game.Get("TurnTrigger", "hasTurned"))
+                    game.Do(piece.Contains("Left") ? "swipe left" : "swipe right");
+                game.Do("wait 0.1");
+            }
+            return false;
+        }
+    }
+}
