@@ -398,6 +398,7 @@ namespace Host
             {
                 list.AddRange(TutorialPlatforms(e));
             }
+            list.AddRange(SetPieces(e));    // host/AssetsSetPieces.cs
             return list;
         }
 

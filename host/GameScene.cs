@@ -52,12 +52,13 @@ namespace Host
 
             AssetBundleManager bundles = Kit.Child<AssetBundleManager>("AssetBundleManager", null);
             bundles.m_useAssetBundle = true;
-            bundles.version = "0.0.1";
+            bundles.version = Settings.GameVersion;
             bundles.buildVersion = "1";
             bundles.isDebug = Settings.Debug;
             bundles.m_useCheatCodes = Settings.Cheats;
             bundles.m_platform = Settings.Store;
             bundles.m_SamsungGalaxyGifts = true;
+            bundles.m_lastEraAdded = Settings.NewEra;
             bundles.m_url = Assets.BundleUrls;
             bundles.assetBundleName = Assets.BundleNames;
             bundles.m_assetBundleSize = Assets.BundleSizes;
@@ -109,9 +110,6 @@ namespace Host
             GameObject player = Kit.Obj("Player", game);
             PlayerController controller = Kit.Add<PlayerController>(player);
             Kit.Add<Rigidbody>(player).isKinematic = true;
-            GameObject cameraTarget = Kit.Obj("CameraTarget", player);
-            cameraTarget.transform.localPosition = new Vector3(0, 1.5f, 0);
-            manager.m_CameraDirection = cameraTarget;
             controller.m_coinMagnet = Kit.Obj("CoinMagnet", player, false);
             controller.m_coinMagnet.layer = 12;
             Kit.Box(controller.m_coinMagnet, new Vector3(0, 1, 4), new Vector3(9, 4, 14), true);
@@ -141,9 +139,16 @@ namespace Host
             chase.m_timeToDisableJump = 1f;
             chase.m_bttComponents.Add(Kit.Obj("Mesh", chaser));
 
+            // Follow keeps above the ground under the player; the camera looks at its target.
             GameObject follow = Kit.Obj("Follow", null, false);
             Kit.Add<FollowTarget>(follow);
-            Kit.Add<CapsuleCollider>(follow).center = new Vector3(0, 1, 0);
+            CapsuleCollider probe = Kit.Add<CapsuleCollider>(follow);
+            probe.center = new Vector3(0, 1, 0);
+            probe.enabled = false;
+            Kit.Add<Rigidbody>(follow).isKinematic = true;
+            GameObject cameraTarget = Kit.Obj("CameraTarget", follow);
+            cameraTarget.transform.localPosition = new Vector3(0, 1.5f, 0);
+            manager.m_CameraDirection = follow;
             bundles.m_follow = follow;
 
             GameObject mainCamera = Kit.Obj("MainCamera", null, false);
@@ -156,8 +161,10 @@ namespace Host
             cameraMovement.height = 3f;
             cameraMovement.shakeIntensity = 1f;
             cameraMovement.shakeDuration = 0.3f;
-            Kit.Add<CameraFade>(mainCamera);
             bundles.m_cameraMovement = cameraMovement;
+            // The screen fade draws over whichever camera renders: it is there from the start,
+            // since the multiplayer countdown fades the lab before the game camera is on.
+            Kit.Child<CameraFade>("CameraFade", null);
 
             // The lab: its intro runs before the menu and its exit before a run.
             GameObject labRoot = Kit.Obj("LabRoot", null, false);

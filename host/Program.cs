@@ -52,6 +52,14 @@ namespace Host
             Engine.CreatingAssets = true;
             Assets.Build();
             Engine.CreatingAssets = false;
+            // The era bundles' address (m_url): the files of --bundles, read at once, or served
+            // over HTTP at --download-rate.
+            string bundles = Settings.DownloadRate > 0 ? BundleServer.Start(Settings.BundleDir, Settings.DownloadRate)
+                : new Uri(Settings.BundleDir + Path.DirectorySeparatorChar).AbsoluteUri;
+            for (int era = 0; era < Assets.BundleUrls.Length; era++)
+            {
+                Assets.BundleUrls[era] = bundles + Assets.BundleNames[era];
+            }
             Engine.AddScene("Loader", LoaderScene.Build);
             Engine.AddScene("TimeRunner", GameScene.Build);
             Engine.LoadScene("Loader");
@@ -166,21 +174,26 @@ namespace Host
         /// </summary>
         static void Opponent(string[] words)
         {
+            bool done;
             switch (words[1])
             {
-                case "join": RealTimeMultiplayerClient.OpponentJoins(); break;
-                case "leave": RealTimeMultiplayerClient.OpponentLeaves(); break;
-                case "invite": RealTimeMultiplayerClient.InviteArrives(); break;
+                case "join": done = RealTimeMultiplayerClient.OpponentJoins(); break;
+                case "leave": done = RealTimeMultiplayerClient.OpponentLeaves(); break;
+                case "invite": done = RealTimeMultiplayerClient.InviteArrives(); break;
                 case "score":
-                    RealTimeMultiplayerClient.OpponentSends(false, new byte[] { (byte)'I' }.Concat(BitConverter.GetBytes(int.Parse(words[2]))).ToArray());
+                    done = RealTimeMultiplayerClient.OpponentSends(false, new byte[] { (byte)'I' }.Concat(BitConverter.GetBytes(int.Parse(words[2]))).ToArray());
                     break;
                 case "final":
                     byte[] name = Encoding.ASCII.GetBytes("Opponent");
                     byte[][] fields = { name, BitConverter.GetBytes(int.Parse(words[2])), BitConverter.GetBytes(int.Parse(words[3])), BitConverter.GetBytes(int.Parse(words[4])) };
                     byte[] head = { (byte)'F', (byte)fields[0].Length, (byte)fields[1].Length, (byte)fields[2].Length, (byte)fields[3].Length };
-                    RealTimeMultiplayerClient.OpponentSends(true, head.Concat(fields.SelectMany(f => f)).ToArray());
+                    done = RealTimeMultiplayerClient.OpponentSends(true, head.Concat(fields.SelectMany(f => f)).ToArray());
                     break;
+                default:
+                    throw new FormatException();
             }
+            if (!done)
+                s_out.WriteLine("opponent " + words[1] + ": no room for it");
         }
     }
 }

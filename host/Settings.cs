@@ -16,6 +16,10 @@ namespace Host
     /// --debug               the game's debug log (MyDebug)
     /// --ads-debug           the ads debug panel
     /// --service-version V   the version the game's web service reports
+    /// --game-version V      the installed build's version (AssetBundleManager.version, default 0.0.1)
+    /// --new-era             the build announces a newly added era (AssetBundleManager.m_lastEraAdded)
+    /// --bundles DIR         the folder the era bundles are downloaded from (default host's Bundles)
+    /// --download-rate KB    the era bundles come from a server on 127.0.0.1 at KB kilobytes a second
     /// --coin-offer P, --diamond-offer P       a running store discount of P percent (10, 20, 30, 50)
     /// --special-offer ID,CATEGORY,COUNT,COST,SECONDS   a running special offer
     /// </summary>
@@ -33,6 +37,10 @@ namespace Host
         public static int SpecialOfferCount;
         public static float SpecialOfferCost;
         public static float SpecialOfferTime;
+        public static string GameVersion = "0.0.1";
+        public static bool NewEra;
+        public static string BundleDir = Path.Combine(AppContext.BaseDirectory, "Bundles");
+        public static float DownloadRate;
 
         public static void Read(string[] args)
         {
@@ -58,6 +66,10 @@ namespace Host
                         GameService.CurrentVersion = GameService.GalaxyBuildNo = GameService.IOSBuildNo = value;
                         i++;
                         break;
+                    case "--game-version": GameVersion = value; i++; break;
+                    case "--new-era": NewEra = true; break;
+                    case "--bundles": BundleDir = Path.GetFullPath(value); i++; break;
+                    case "--download-rate": DownloadRate = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); i++; break;
                     case "--coin-offer": CoinOffer = (IAPHandler.OfferPercent)int.Parse(value); i++; break;
                     case "--diamond-offer": DiamondOffer = (IAPHandler.OfferPercent)int.Parse(value); i++; break;
                     case "--special-offer":

@@ -69,11 +69,11 @@ public class BuildUpdate : MonoBehaviour {
                         // If both version are Different then Start DownloadProcess
                     else {
                         // Total size and count cover only eras already downloaded (status 1), so
-                        // the update fetches just those. Era indices 0 to 3 are assumed.
+                        // the update fetches just those.
                         MyDebug.Log("Update : LastUpdateVersion not = WebserviceVersion");
                         AssetBundleManager.Instance().updateSize = 0;
                         AssetBundleManager.Instance().updateFactor = 0;
-                        for (int i = 0; i < 4; i++) {
+                        for (int i = 0; i < 5; i++) {
                             if (GameInfo.Instance().getAssetBundleStatus((SectionManager.E_Era)i) == 1) {
                                 AssetBundleManager.Instance().updateSize += AssetBundleManager.Instance().m_assetBundleSize[i];
                                 AssetBundleManager.Instance().updateFactor++;

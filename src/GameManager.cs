@@ -83,6 +83,9 @@ public class GameManager : MonoBehaviour
 			ChaseController.instance.startGame();
 			m_chaserRunning = true;
 			SectionManager.Instance().updateSectionProgressBar();
+			// The lab's exit has led into the run: its state machine rests until the way back
+			// (else its E_LabExit would start the run again every frame).
+			LabManager.instance.ChangeLabCameraState(LabManager.LAB_STATE.NONE);
 		}
 		else if(ProgressBar.Instance != null)
 		{
@@ -191,12 +194,13 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A game-over notification's OK: the run is torn down and the era reloaded, so the loading
-	/// screen completes.
+	/// A notification's OK: the run still on screen (game over) is torn down, none for the main
+	/// menu's new-era notice, and the era reloaded, so the loading screen completes.
 	/// </summary>
 	public void resetEraAfterNotification()
 	{
-		endRun();
+		if(m_gameActive)
+			endRun();
 		AssetBundleManager.Instance().loadAssetBundle(GameInfo.Instance().getEra(), SectionManager.E_Section.E_Section0);
 	}
 

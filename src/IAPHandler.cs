@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -85,7 +86,7 @@ public class IAPHandler : MonoBehaviour
 		m_instance = this;
 	}
 
-	void Start()
+	IEnumerator Start()
 	{
 		PackInfo[] coins = { TR_Medium_Coins_Pack, TR_Large_Coins_Pack, TR_XLarge_Coins_Pack, TR_XXLarge_Coins_Pack };
 		PackInfo[] diamonds = { TR_Large_Diamonds_Pack, TR_XLarge_Diamonds_Pack, TR_XXLarge_Diamonds_Pack };
@@ -93,6 +94,10 @@ public class IAPHandler : MonoBehaviour
 			pack.offer = m_coinOffer;
 		foreach(PackInfo pack in diamonds)
 			pack.offer = m_diamondOffer;
+		// The campaign is announced once the main menu shows: by then SpecialOfferManager.Start,
+		// which sets a placeholder countdown, has run and cannot overwrite the offer's.
+		while(GUIStateManager.instance == null || GUIStateManager.instance.GUIState != GUIStateManager.E_GUI_STATE.E_MAINMENU)
+			yield return null;
 		if(m_coinOffer != OfferPercent.NONE || m_diamondOffer != OfferPercent.NONE)
 		{
 			SpecialOfferManager.Instance().hasDiscount();

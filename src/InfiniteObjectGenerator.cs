@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Lays the track ahead of the player: each next platform comes from InfiniteSetManager, is taken
 /// from InfiniteObjectManager's pools and placed where the last one ends. Pieces the player has
-/// passed go back to the pools. Straight pieces may also get a crystal, a power-up, a diamond, a
+/// left well behind go back to the pools. Straight pieces may also get a crystal, a power-up, a diamond, a
 /// collectable or, in the portal, bonus coins.
 /// </summary>
 public class InfiniteObjectGenerator : MonoBehaviour
@@ -19,10 +19,15 @@ public class InfiniteObjectGenerator : MonoBehaviour
 
 	public float horizon = 150f;
 	public float startBehind = 10f;
+	/// <summary>
+	/// Pieces kept behind the player, so a tutorial rewind still has track under it.
+	/// </summary>
+	public int keepBehind = 10;
 	public float powerUpSpacing = 250f;
 	public float diamondSpacing = 400f;
 	public float crystalSpacing = 700f;
 	public float pickupHeight = 1f;
+	public float pickupLaneDistance = 2f;
 	public GameObject bonusCoins;
 
 	class Piece
@@ -47,7 +52,7 @@ public class InfiniteObjectGenerator : MonoBehaviour
 			return;
 		spawnObjectRun(false);
 		int current = m_pieces.FindIndex(p => p.platform == PlayerController.instance.platformObject);
-		for(int i = 0; i < current - 1; i++)
+		for(int i = 0; i < current - keepBehind; i++)
 		{
 			recycle(m_pieces[0]);
 			m_pieces.RemoveAt(0);
@@ -121,7 +126,7 @@ public class InfiniteObjectGenerator : MonoBehaviour
 		InfiniteObjectHistory history = InfiniteObjectHistory.instance;
 		PowerUpController powerUps = PowerUpController.instance;
 		Transform platform = piece.platform.transform;
-		Vector3 spot = new Vector3(Random.Range(-1, 2) * slotDistance, pickupHeight, length / 2);
+		Vector3 spot = new Vector3(Random.Range(-1, 2) * pickupLaneDistance, pickupHeight, length / 2);
 
 		if(SectionManager.Instance().m_currSection == SectionManager.E_Section.E_Portal)
 		{

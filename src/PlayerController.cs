@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Moves the player root along the track: forward at the run speed, sideways between the three
@@ -21,6 +22,7 @@ public class PlayerController : MonoBehaviour
 	public float powerUpSpeedIncrease = 1.5f;
 	public float fallDepth = 2f;
 	public float stumbleTime = 0.5f;
+	public int trailLength = 600;
 	public int maxCollisions = 4;
 
 	public GameObject m_coinMagnet;
@@ -35,14 +37,18 @@ public class PlayerController : MonoBehaviour
 
 	SlotPosition m_slot = SlotPosition.Center;
 	Vector3 m_lineOrigin;
+	Vector3 m_startPosition;
+	Quaternion m_startRotation;
 	bool m_canTurn;
 	bool m_running;
-	bool m_falling;
 	bool m_doubleCoins;
 	bool m_colliderHalved;
 	float m_verticalSpeed;
 	float m_groundY;
 	float m_partialMetre;
+	bool m_rewinding;
+	List<Vector3> m_trail = new List<Vector3>();
+	List<float> m_trailYaw = new List<float>();
 	float m_speedFactor = 1f;
 	float m_stumbleFactor = 1f;
 	int m_platformLayer;
@@ -53,7 +59,9 @@ public class PlayerController : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		m_lineOrigin = transform.position;
+		m_startPosition = transform.position;
+		m_startRotation = transform.rotation;
+		m_lineOrigin = m_startPosition;
 	}
 
 	void Start()
@@ -69,20 +77,32 @@ public class PlayerController : MonoBehaviour
 		Vector3 position = transform.position;
 
 		float speed = forwardSpeed * SpeedVariation.platform_Speed * m_speedFactor * m_stumbleFactor;
-		Vector3 step = transform.TransformDirection(InfiniteObjectGenerator.instance.moveDirection) * speed * dt;
-		position += step;
-		m_partialMetre += step.magnitude * Mathf.Sign(InfiniteObjectGenerator.instance.moveDirection.z);
-		int metres = (int)m_partialMetre;
-		if(metres != 0)
+		countMetres(speed * dt);
+		// A reversed move direction rewinds the run back along the way it came.
+		if(InfiniteObjectGenerator.instance.moveDirection.z < 0)
 		{
-			DataManager.instance.setDistance(DataManager.instance.getDistance() + metres);
-			m_partialMetre -= metres;
+			rewind(speed * dt);
+			return;
 		}
+		if(m_rewinding)
+		{
+			m_rewinding = false;
+			m_lineOrigin = position;
+		}
+		position += transform.forward * speed * dt;
 
 		float slot = InfiniteObjectGenerator.instance.slotDistance;
 		float lateral = Vector3.Dot(position - m_lineOrigin, transform.right);
 		float wanted = Mathf.Clamp(((int)m_slot - 1) * slot + tilt * slot, -slot, slot);
-		position += transform.right * (Mathf.MoveTowards(lateral, wanted, laneChangeSpeed * dt) - lateral);
+		lateral = Mathf.MoveTowards(lateral, wanted, laneChangeSpeed * dt);
+		position += transform.right * (lateral - Vector3.Dot(position - m_lineOrigin, transform.right));
+		m_trail.Add(position - transform.right * lateral);
+		m_trailYaw.Add(transform.eulerAngles.y);
+		if(m_trail.Count > trailLength)
+		{
+			m_trail.RemoveAt(0);
+			m_trailYaw.RemoveAt(0);
+		}
 
 		transform.position = position;
 		bool grounded = abovePlatform(true);
@@ -105,11 +125,47 @@ public class PlayerController : MonoBehaviour
 		transform.position = position;
 
 		// Nothing below and already well under the last ground: the run ends in a fall.
-		if(!grounded && !m_falling && position.y < m_groundY - fallDepth)
+		if(!grounded && position.y < m_groundY - fallDepth && PlayerAnimation.instance.getAnimationState() != PlayerAnimation.PlayerAnimationState.E_FALL)
 		{
-			m_falling = true;
 			PlayerAnimation.instance.Fall();
 		}
+	}
+
+	void countMetres(float metres)
+	{
+		m_partialMetre += metres;
+		int whole = (int)m_partialMetre;
+		if(whole != 0)
+		{
+			DataManager.instance.setDistance(DataManager.instance.getDistance() + whole);
+			m_partialMetre -= whole;
+		}
+	}
+
+	/// <summary>
+	/// Goes back along the centre of the track the player ran, facing the way it ran it.
+	/// </summary>
+	void rewind(float metres)
+	{
+		m_rewinding = true;
+		Vector3 position = transform.position;
+		while(metres > 0 && m_trail.Count > 0)
+		{
+			Vector3 target = m_trail[m_trail.Count - 1];
+			transform.rotation = Quaternion.Euler(0, m_trailYaw[m_trail.Count - 1], 0);
+			float gap = Vector3.Distance(position, target);
+			position = Vector3.MoveTowards(position, target, metres);
+			metres -= gap;
+			if(metres >= 0)
+			{
+				m_trail.RemoveAt(m_trail.Count - 1);
+				m_trailYaw.RemoveAt(m_trailYaw.Count - 1);
+			}
+		}
+		transform.position = position;
+		m_verticalSpeed = 0;
+		isJumping = false;
+		abovePlatform(true);
 	}
 
 	/// <summary>
@@ -127,8 +183,12 @@ public class PlayerController : MonoBehaviour
 			Transform t = hit.collider.transform;
 			while(t != null && t.GetComponent<PlatformObject>() == null)
 				t = t.parent;
-			if(t != null)
+			// A new piece brings a new turn.
+			if(t != null && t.GetComponent<PlatformObject>() != platformObject)
+			{
 				platformObject = t.GetComponent<PlatformObject>();
+				TurnTrigger.hasTurned = false;
+			}
 		}
 		return true;
 	}
@@ -147,9 +207,17 @@ public class PlayerController : MonoBehaviour
 		{
 			m_lineOrigin = transform.position;
 			m_partialMetre = 0;
+			m_trail.Clear();
+			m_trailYaw.Clear();
+		}
+		else if(platformObject != null && (platformObject.leftTurn || platformObject.rightTurn) && !TurnTrigger.hasTurned)
+		{
+			// Revived at a turn that was missed: Revival takes the turn.
+			m_canTurn = true;
+			Revival.instance.objct = platformObject.gameObject;
+			Revival.instance.m_turnflag = true;
 		}
 		m_running = true;
-		m_falling = false;
 		m_verticalSpeed = 0;
 		isJumping = false;
 		stopPlayerUpdate = false;
@@ -157,12 +225,13 @@ public class PlayerController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Back to standing still, in the centre lane, out of the portal and any power.
+	/// Back to the start, standing, in the centre lane, out of the portal and any power.
 	/// </summary>
 	public void reset()
 	{
+		transform.position = m_startPosition;
+		transform.rotation = m_startRotation;
 		m_running = false;
-		m_falling = false;
 		m_canTurn = false;
 		m_slot = SlotPosition.Center;
 		m_verticalSpeed = 0;

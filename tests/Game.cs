@@ -82,7 +82,7 @@ namespace TimeRunner.Tests
             throw new ArgumentException(name);
         }
 
-        public object Call(string type, string method, params object[] args)
+        public dynamic Call(string type, string method, params object[] args)
         {
             return Type(type).GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
         }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: WWW / WWWForm (real requests in the background: file:// reads the
-// file, http(s):// only to this machine after Engine.MapUrl), AssetBundle and Caching.
+// file, http(s):// only to this machine after Engine.MapUrl; one still on its way fails when the
+// device loses its network), AssetBundle and Caching.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,6 +27,7 @@ namespace UnityEngine
         float m_LiveProgress;
         string m_LiveError;
         byte[] m_LiveBytes;
+        bool m_OverNetwork;
         // What scripts see: taken once at the start of each frame.
         bool m_Done;
         float m_Progress;
@@ -111,6 +113,7 @@ namespace UnityEngine
             }
             else
             {
+                m_OverNetwork = true;
                 Task.Run(() => Request(uri, post));
             }
         }
@@ -187,6 +190,10 @@ namespace UnityEngine
         {
             lock (m_Lock)
             {
+                if (m_LiveDone)
+                {
+                    return;
+                }
                 m_LiveBytes = body ?? new byte[0];
                 m_LiveError = error;
                 m_LiveProgress = 1f;
@@ -200,6 +207,11 @@ namespace UnityEngine
         {
             foreach (WWW w in s_Live.ToArray())
             {
+                if (w.m_OverNetwork && Engine.Reachability == NetworkReachability.NotReachable)
+                {
+                    w.Finish(null, "Network connection lost");
+                    w.m_Cancel.Cancel();
+                }
                 lock (w.m_Lock)
                 {
                     w.m_Progress = w.m_LiveProgress;
