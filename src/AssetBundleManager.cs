@@ -377,6 +377,7 @@ public class AssetBundleManager : MonoBehaviour
 				// The diamond cost is taken only after the package is saved and its status set to
 				// 1.
 				GameInfo.Instance ().setDiamond (GameInfo.Instance ().getDiamond () - EraSelection.instance.ReduceDiamonds ());
+				GameInfo.Instance ().saveData ();
 
 				m_lastDownloadingEra = SectionManager.E_Era.E_NONE;
 

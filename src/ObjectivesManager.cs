@@ -451,6 +451,7 @@ public class ObjectivesManager : MonoBehaviour {
 			// to the current total.
 			GameInfo.Instance().setDiamond(GameInfo.Instance().getDiamond() + count);
 		}
+		GameInfo.Instance().saveData();
 	}
 
 

@@ -1,0 +1,91 @@
+using System.Linq;
+using Xunit;
+
+namespace TimeRunner.Tests
+{
+    public class ObjectiveTests
+    {
+        static dynamic Info(Game game)
+        {
+            return game.Call("GameInfo", "Instance");
+        }
+
+        static int Metres(Game game)
+        {
+            return (int)game.Get("DataManager", "instance").getDistance();
+        }
+
+        /// <summary>Claim buttons that can be pressed: the completed objectives.</summary>
+        static int Claims(Game game)
+        {
+            return game.Show("buttons:").Split(' ').Count(b => b == "Claim");
+        }
+
+        [Fact]
+        public void ACollectObjectiveCompletesFromPickupsAndItsClaimPaysOnce()
+        {
+            Game game = Pilot.StartRun();
+            Info(game).setMircoChip(2);
+            string popups = "";
+            Assert.True(Pilot.RunUntil(game, (piece, along) =>
+            {
+                popups += game.Text("Heading");
+                return popups.Contains("Futuristic Collector 1 Completed!!!");
+            }, 300));
+            Assert.Equal(3, (int)Info(game).getMicrochip());
+            game.Do("tap PauseGame");
+            game.Do("tap MainMenu_");
+            Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15));
+            int coins = (int)Info(game).getTotalCoins();
+            game.Do("tap OnObjectivesClick");
+            int claims = Claims(game);
+            game.Do("tap Claim");
+            Assert.Equal(coins + 100, (int)Info(game).getTotalCoins());
+            Assert.Equal(0, (int)Info(game).getMicrochip());
+            Assert.Equal(claims - 1, Claims(game));
+
+            Game again = Game.Launch(game.Data);
+            again.WaitFor(() => again.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
+            Assert.Equal(coins + 100, (int)Info(again).getTotalCoins());
+            again.Do("tap OnObjectivesClick");
+            Assert.Equal(claims - 1, Claims(again));
+        }
+
+        [Fact]
+        public void NoObjectiveCanBeClaimedBeforeItIsDone()
+        {
+            Game game = Game.Launch(Game.NewDataDir());
+            game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
+            game.Do("tap OnOKClick");
+            game.Do("tap OnOKClick");
+            game.Do("tap OnObjectivesClick");
+            Assert.StartsWith("screen: E_OBJECTIVE", game.Show("screen:"));
+            Assert.Contains("Title=Futuristic Collector 1", game.Show("texts:"));
+            Assert.DoesNotContain("Claim", game.Show("buttons:"));
+        }
+
+        [Fact]
+        public void AChaseObjectiveCompletesAsTheChaserFallsBehind()
+        {
+            Game game = Pilot.StartRun();
+            string popups = "";
+            Assert.True(Pilot.RunUntil(game, (piece, along) => (popups += game.Text("Heading")).Contains("Chase 1 Completed!!!"), 120));
+            Assert.True((float)game.Get("DataManager", "instance").getBttDistance() >= 50);
+        }
+
+        [Fact]
+        public void ARunOver1000MetresWithoutAHitUnlocksItsAchievementOnce()
+        {
+            Game game = Pilot.StartRun();
+            Assert.True(Pilot.RunUntil(game, (piece, along) => Metres(game) > 1200, 200));
+            Assert.Equal(0, (int)game.Get("DataManager", "instance").getCollisionCount());
+            Assert.True((bool)Info(game).isAchievementUnlocked(Info(game).getEra(), 2));
+            dynamic reports = game.Get("GooglePlayGames.PlayGamesPlatform", "ReportedProgress");
+            int count = 0;
+            foreach (dynamic report in reports)
+                if (report.ToString().Contains("FUTURISTIC_NO_TRIP_1000"))
+                    count++;
+            Assert.Equal(1, count);
+        }
+    }
+}
