@@ -112,18 +112,14 @@ namespace TimeRunner.Tests
             Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15));
             Assert.Equal(score, game.Text("m_ScoreText"));
 
-            Game again = Game.Launch(game.Data);
-            Assert.True(again.WaitFor(() => again.Show("screen:").StartsWith("screen: E_MAINMENU"), 15));
+            Game again = Game.ToMenu(game.Data);
             Assert.Equal(score, again.Text("m_ScoreText"));
         }
 
         [Fact]
         public void ADeathInTheTutorialRevivesByItself()
         {
-            Game game = Game.Launch(Game.NewDataDir());
-            game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
-            game.Do("tap OnOKClick");
-            game.Do("tap OnOKClick");
+            Game game = Game.ToMenu();
             game.Do("tap play_Button_Click");
             game.Do("tap OnConfirmationYesClick");
             Assert.True(game.WaitFor(() => Pilot.Dead(game), 30));

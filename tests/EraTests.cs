@@ -22,36 +22,21 @@ namespace TimeRunner.Tests
             return game.Show("screen:").EndsWith("popup: " + popup);
         }
 
-        /// <summary>A launch that reaches the main menu with its start-up pop-ups closed.</summary>
-        static Game ToMenu(string data, params string[] args)
-        {
-            Game game = Game.Launch(data, args);
-            Assert.True(game.WaitFor(() => Screen(game, "E_MAINMENU"), 20));
-            for (int i = 0; i < 3 && game.Show("buttons:").Contains("OnOKClick"); i++)
-                game.Do("tap OnOKClick");
-            return game;
-        }
-
-        static dynamic Info(Game game)
-        {
-            return game.Call("GameInfo", "Instance");
-        }
-
         static int Diamonds(Game game)
         {
-            return (int)Info(game).getDiamond();
+            return (int)game.Info.getDiamond();
         }
 
         /// <summary>The era's Era_n: 1 when it is on the device.</summary>
         static int Owned(Game game, int era)
         {
-            return (int)Info(game).getAssetBundleStatus((dynamic)Enum.ToObject(game.Type("SectionManager+E_Era"), era));
+            return (int)game.Info.getAssetBundleStatus((dynamic)Enum.ToObject(game.Type("SectionManager+E_Era"), era));
         }
 
         [Fact]
         public void BuyingAnEraDownloadsItChargesOnceAndItIsPlayed()
         {
-            Game game = ToMenu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             game.Do("tap Years_Click");
             Assert.DoesNotContain("RomanOnPlayClick", game.Show("buttons:"));
             int diamonds = Diamonds(game);
@@ -74,7 +59,7 @@ namespace TimeRunner.Tests
             Assert.True(game.WaitFor(() => game.Show("run:").Contains(" on RE_"), 10));
 
             // Owned and chosen after a restart too.
-            Game again = ToMenu(game.Data);
+            Game again = Game.ToMenu(game.Data);
             again.Do("tap Years_Click");
             Assert.Contains("FuturisticOnPlayClick", again.Show("buttons:"));
             Assert.DoesNotContain("RomanOnPlayClick", again.Show("buttons:"));
@@ -84,7 +69,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void TooFewDiamondsChargeNothingAndYesOpensTheDiamondStore()
         {
-            Game game = ToMenu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             game.Do("tap Years_Click");
             game.Do("tap SwartalUnlock");
             Assert.True(game.WaitFor(() => Popup(game, "E_DOWNLOADCOMPLETE"), 5));
@@ -107,7 +92,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void ACancelledDownloadChargesNothingAndLeavesTheEraLocked()
         {
-            Game game = ToMenu(Game.NewDataDir(), "--download-rate", "4");
+            Game game = Game.ToMenu(Game.NewDataDir(), "--download-rate", "4");
             game.Do("tap Years_Click");
             int diamonds = Diamonds(game);
             game.Do("tap RomanUnlock");
@@ -136,7 +121,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void ALostNetworkOrAMissingFileFailsTheDownloadWithNothingCharged()
         {
-            Game game = ToMenu(Game.NewDataDir(), "--download-rate", "4");
+            Game game = Game.ToMenu(Game.NewDataDir(), "--download-rate", "4");
             game.Do("tap Years_Click");
             int diamonds = Diamonds(game);
             game.Do("tap RomanUnlock");
@@ -151,7 +136,7 @@ namespace TimeRunner.Tests
             Assert.Contains("RomanUnlock", game.Show("buttons:"));
 
             string empty = Game.NewDataDir();
-            Game missing = ToMenu(game.Data, "--bundles", empty);
+            Game missing = Game.ToMenu(game.Data, "--bundles", empty);
             missing.Do("tap Years_Click");
             diamonds = Diamonds(missing);
             missing.Do("tap RomanUnlock");
@@ -166,20 +151,20 @@ namespace TimeRunner.Tests
         public void ANewerStoreVersionAsksForTheUpdateAndOkGoesOn()
         {
             string data = Game.NewDataDir();
-            ToMenu(data);
+            Game.ToMenu(data);
             Game game = Game.Launch(data, "--service-version", "0.0.2");
             Assert.True(game.WaitFor(() => Popup(game, "E_GAME_UPDATE"), 10));
             Assert.StartsWith("Update available.", game.Text("m_Text"));
             game.Do("tap OnOKClick");
             Assert.True(game.WaitFor(() => Screen(game, "E_MAINMENU"), 15));
-            Assert.Equal("0.0.1", (string)Info(game).getLastUpdateVersion());
+            Assert.Equal("0.0.1", (string)game.Info.getLastUpdateVersion());
         }
 
         [Fact]
         public void AnInstalledUpdateFetchesEveryOwnedEraAgainAndRecordsTheVersion()
         {
             string data = Game.NewDataDir();
-            Game first = ToMenu(data);
+            Game first = Game.ToMenu(data);
             first.Do("tap Years_Click");
             first.Do("tap SwartalUnlock");
             Assert.True(first.WaitFor(() => Popup(first, "E_DOWNLOADCOMPLETE"), 5));
@@ -193,7 +178,7 @@ namespace TimeRunner.Tests
             Assert.Equal(10240, new FileInfo(Path.Combine(data, "FE.unity3d")).Length);
             Assert.Equal(10240, new FileInfo(Path.Combine(data, "SE.unity3d")).Length);
             Assert.False(File.Exists(Path.Combine(data, "RE.unity3d")));
-            Assert.Equal("0.0.2", (string)Info(game).getLastUpdateVersion());
+            Assert.Equal("0.0.2", (string)game.Info.getLastUpdateVersion());
 
             DateTime fetched = File.GetLastWriteTimeUtc(Path.Combine(data, "FE.unity3d"));
             Game next = Game.Launch(data, "--game-version", "0.0.2", "--service-version", "0.0.2");
@@ -221,7 +206,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void AfterThreeFourSixAndTenGamesANoticeOpensItsScreen()
         {
-            Game game = ToMenu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             string[] notices = { null, null, null, "E_ERANOTIFICATION", "E_POWERUPNOTIFICATION", null, "E_CHARACTERNOTIFICATION", null, null, null, "E_MULTIPLAYERNOTIFICATION" };
             string[] opens = { null, null, null, "E_ERASELECTION", "E_POWERUP", null, "E_SHOP", null, null, null, "E_MAINMENU" };
             for (int games = 1; games <= 10; games++)
@@ -250,7 +235,7 @@ namespace TimeRunner.Tests
         public void ANewEraNoticeOpensTheYearsScreen()
         {
             string data = Game.NewDataDir();
-            Game first = ToMenu(data);
+            Game first = Game.ToMenu(data);
             // A visit to the years saves what the first launch brought (the award taken).
             first.Do("tap Years_Click");
             first.Do("tap BackToMenu");

@@ -35,6 +35,22 @@ namespace TimeRunner.Tests
             return game;
         }
 
+        /// <summary>A launch (on a new data folder if none) that reaches the main menu with its start-up pop-ups closed.</summary>
+        public static Game ToMenu(string data = null, params string[] args)
+        {
+            Game game = Launch(data ?? NewDataDir(), args);
+            Xunit.Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 20));
+            for (int i = 0; i < 3 && !game.Show("screen:").EndsWith("popup: E_NONE"); i++)
+                game.Do("tap OnOKClick");
+            return game;
+        }
+
+        /// <summary>The game's GameInfo.</summary>
+        public dynamic Info
+        {
+            get { return Call("GameInfo", "Instance"); }
+        }
+
         /// <summary>Types one command; returns what the screen printed.</summary>
         public string Do(string command)
         {

@@ -5,11 +5,6 @@ namespace TimeRunner.Tests
 {
     public class ObjectiveTests
     {
-        static dynamic Info(Game game)
-        {
-            return game.Call("GameInfo", "Instance");
-        }
-
         static int Metres(Game game)
         {
             return (int)game.Get("DataManager", "instance").getDistance();
@@ -25,28 +20,27 @@ namespace TimeRunner.Tests
         public void ACollectObjectiveCompletesFromPickupsAndItsClaimPaysOnce()
         {
             Game game = Pilot.StartRun();
-            Info(game).setMircoChip(2);
+            game.Info.setMircoChip(2);
             string popups = "";
             Assert.True(Pilot.RunUntil(game, (piece, along) =>
             {
                 popups += game.Text("Heading");
                 return popups.Contains("Futuristic Collector 1 Completed!!!");
             }, 300));
-            Assert.Equal(3, (int)Info(game).getMicrochip());
+            Assert.Equal(3, (int)game.Info.getMicrochip());
             game.Do("tap PauseGame");
             game.Do("tap MainMenu_");
             Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15));
-            int coins = (int)Info(game).getTotalCoins();
+            int coins = (int)game.Info.getTotalCoins();
             game.Do("tap OnObjectivesClick");
             int claims = Claims(game);
             game.Do("tap Claim");
-            Assert.Equal(coins + 100, (int)Info(game).getTotalCoins());
-            Assert.Equal(0, (int)Info(game).getMicrochip());
+            Assert.Equal(coins + 100, (int)game.Info.getTotalCoins());
+            Assert.Equal(0, (int)game.Info.getMicrochip());
             Assert.Equal(claims - 1, Claims(game));
 
-            Game again = Game.Launch(game.Data);
-            again.WaitFor(() => again.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
-            Assert.Equal(coins + 100, (int)Info(again).getTotalCoins());
+            Game again = Game.ToMenu(game.Data);
+            Assert.Equal(coins + 100, (int)again.Info.getTotalCoins());
             again.Do("tap OnObjectivesClick");
             Assert.Equal(claims - 1, Claims(again));
         }
@@ -54,10 +48,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void NoObjectiveCanBeClaimedBeforeItIsDone()
         {
-            Game game = Game.Launch(Game.NewDataDir());
-            game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
-            game.Do("tap OnOKClick");
-            game.Do("tap OnOKClick");
+            Game game = Game.ToMenu();
             game.Do("tap OnObjectivesClick");
             Assert.StartsWith("screen: E_OBJECTIVE", game.Show("screen:"));
             Assert.Contains("Title=Futuristic Collector 1", game.Show("texts:"));
@@ -79,7 +70,7 @@ namespace TimeRunner.Tests
             Game game = Pilot.StartRun();
             Assert.True(Pilot.RunUntil(game, (piece, along) => Metres(game) > 1200, 200));
             Assert.Equal(0, (int)game.Get("DataManager", "instance").getCollisionCount());
-            Assert.True((bool)Info(game).isAchievementUnlocked(Info(game).getEra(), 2));
+            Assert.True((bool)game.Info.isAchievementUnlocked(game.Info.getEra(), 2));
             dynamic reports = game.Get("GooglePlayGames.PlayGamesPlatform", "ReportedProgress");
             int count = 0;
             foreach (dynamic report in reports)

@@ -11,31 +11,10 @@ namespace TimeRunner.Tests
     public class OnlineTests
     {
         const string Client = "GooglePlayGames.BasicApi.Multiplayer.RealTimeMultiplayerClient";
-
-        static Game ToMenu(Game game)
-        {
-            Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15));
-            game.Do("tap OnOKClick");
-            game.Do("tap OnOKClick");
-            Assert.Equal("screen: E_MAINMENU  popup: E_NONE", game.Show("screen:"));
-            return game;
-        }
-
-        static Game Menu(params string[] args)
-        {
-            return ToMenu(Game.Launch(Game.NewDataDir(), args));
-        }
-
         static bool Screen(Game game, string screen, float seconds = 10)
         {
             return game.WaitFor(() => game.Show("screen:").StartsWith("screen: " + screen), seconds);
         }
-
-        static dynamic Info(Game game)
-        {
-            return game.Call("GameInfo", "Instance");
-        }
-
         static dynamic Match(Game game)
         {
             return game.Get("Multiplayer", "Instance");
@@ -76,7 +55,7 @@ namespace TimeRunner.Tests
 
         static Game InMatch()
         {
-            Game game = Menu();
+            Game game = Game.ToMenu();
             game.Do("tap Multiplayer_Click");
             Assert.StartsWith("screen: E_MUTLIPLAYER", game.Show("screen:"));
             QuickMatch(game);
@@ -91,7 +70,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void AQuickMatchIsWonWhenTheOpponentsFinalScoreComesFirst()
         {
-            Game game = Menu();
+            Game game = Game.ToMenu();
             game.Do("tap Multiplayer_Click");
             Assert.Equal("321", QuickMatch(game));
             Assert.True(Pilot.RunUntil(game, (piece, along) => Metres(game) > 20, 30));
@@ -116,7 +95,7 @@ namespace TimeRunner.Tests
             Assert.Equal("10", game.Text("m_OpponentCoins"));
             Assert.Equal("Local Player", game.Text("m_MyName"));
             Assert.Equal(Metres(game).ToString(), game.Text("m_MyDistance"));
-            Assert.Equal(1, (int)Info(game).MultiplayerWinCount);
+            Assert.Equal(1, (int)game.Info.MultiplayerWinCount);
             dynamic scores = game.Get("GooglePlayGames.PlayGamesPlatform", "ReportedScores");
             Assert.Equal("YOUR_LEADERBOARD_ID=1", scores[0].Key + "=" + scores[0].Value);
             // The winner answers with its own final score, and then sends nothing more.
@@ -168,7 +147,7 @@ namespace TimeRunner.Tests
                 Assert.Equal("420", game.Text("m_OpponentScore"));
                 Assert.Equal("300", game.Text("m_OpponentDistance"));
                 Assert.Equal("120", game.Text("m_OpponentCoins"));
-                Assert.Equal(0, (int)Info(game).MultiplayerWinCount);
+                Assert.Equal(0, (int)game.Info.MultiplayerWinCount);
                 Assert.Empty(game.Get("GooglePlayGames.PlayGamesPlatform", "ReportedScores"));
             }
         }
@@ -192,7 +171,7 @@ namespace TimeRunner.Tests
         {
             foreach (string when in new[] { "countdown", "run", "offline" })
             {
-                Game game = Menu();
+                Game game = Game.ToMenu();
                 game.Do("tap Multiplayer_Click");
                 if (when == "countdown")
                 {
@@ -224,7 +203,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void CancellingTheWaitForAnInvitedFriendFailsTheRoomAndALateOpponentFindsNone()
         {
-            Game game = Menu();
+            Game game = Game.ToMenu();
             game.Do("tap Multiplayer_Click");
             game.Do("tap InviteFriends");
             game.Do("wait 0.2");
@@ -240,7 +219,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void AnInvitationShowsItsSenderAndTheInboxJoinsItsRoom()
         {
-            Game game = Menu();
+            Game game = Game.ToMenu();
             game.Do("opponent invite");
             game.Do("wait 0.6");
             Assert.Equal("Opponent", game.Text("name"));
@@ -259,9 +238,9 @@ namespace TimeRunner.Tests
         [Fact]
         public void TheSplashSignInPaysNothingAndUploadsTheGoogleProfile()
         {
-            Game game = Menu();
+            Game game = Game.ToMenu();
             Assert.True((bool)game.Call("UnityEngine.Social", "get_localUser").authenticated);
-            Assert.Equal(500, (int)Info(game).getTotalCoins());
+            Assert.Equal(500, (int)game.Info.getTotalCoins());
             Assert.True(game.WaitFor(() => ((List<Dictionary<string, string>>)game.Get("GameService", "SavedUserData")).Count > 0, 5));
             Dictionary<string, string> form = ((List<Dictionary<string, string>>)game.Get("GameService", "SavedUserData")).Single();
             Assert.Equal("local-player", form["googleId"]);
@@ -275,7 +254,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void SigningInPaysFiveThousandCoinsOnce()
         {
-            Game game = Menu();
+            Game game = Game.ToMenu();
             game.Do("tap OnSettingclick");
             game.Do("tap GoogleLogin");
             Assert.Equal("Login", game.Text("m_googleLogin"));
@@ -289,8 +268,8 @@ namespace TimeRunner.Tests
             game.Do("wait 0.1");
             Assert.Equal("screen: E_MUTLIPLAYER  popup: E_SHARE_SUCCESS", game.Show("screen:"));
             Assert.Equal("You have earned 5000 coins!!", game.Text("m_Text"));
-            Assert.Equal(5500, (int)Info(game).getTotalCoins());
-            Assert.True((bool)Info(game).isReceivedRewardOnLogin());
+            Assert.Equal(5500, (int)game.Info.getTotalCoins());
+            Assert.True((bool)game.Info.isReceivedRewardOnLogin());
 
             game.Do("tap OnOKClick");
             game.Do("tap menuClick");
@@ -300,13 +279,13 @@ namespace TimeRunner.Tests
             game.Do("wait 0.1");
             Assert.Equal("Logout", game.Text("m_googleLogin"));
             Assert.Equal("screen: E_SETTINGS  popup: E_NONE", game.Show("screen:"));
-            Assert.Equal(5500, (int)Info(game).getTotalCoins());
+            Assert.Equal(5500, (int)game.Info.getTotalCoins());
         }
 
         [Fact]
         public void AFailedSignInShowsItsPopUpAndOpensNothing()
         {
-            Game game = Menu("--signin-fails");
+            Game game = Game.ToMenu(null, "--signin-fails");
             game.Do("tap Multiplayer_Click");
             game.Do("wait 1");
             game.Do("tap OnConfirmationYesClick");
@@ -321,13 +300,13 @@ namespace TimeRunner.Tests
             game.Do("tap OnConfirmationYesClick");
             Assert.Contains("popup: E_GOOGLELOGINFAIL", game.Show("screen:"));
             Assert.Empty(game.Get("GooglePlayGames.PlayGamesPlatform", "ShownScreens"));
-            Assert.Equal(500, (int)Info(game).getTotalCoins());
+            Assert.Equal(500, (int)game.Info.getTotalCoins());
         }
 
         [Fact]
         public void AchievementsAndLeaderboardsOpenOnceSignedIn()
         {
-            Game game = Menu();
+            Game game = Game.ToMenu();
             dynamic shown = game.Get("GooglePlayGames.PlayGamesPlatform", "ShownScreens");
             game.Do("tap OnSettingclick");
             game.Do("tap GoogleLogin");
@@ -354,14 +333,14 @@ namespace TimeRunner.Tests
         [Fact]
         public void FacebookLoginTogglesUploadsTheProfileAndPaysOnce()
         {
-            Game game = Menu();
+            Game game = Game.ToMenu();
             Assert.True(game.WaitFor(() => ((List<Dictionary<string, string>>)game.Get("GameService", "SavedUserData")).Count == 1, 5));
             game.Do("tap OnSettingclick");
             game.Do("tap FacebookLogin");
             game.Do("wait 0.2");
             Assert.Equal("Logout", game.Text("m_fbLogin"));
             Assert.Contains("popup: E_SHARE_SUCCESS", game.Show("screen:"));
-            Assert.Equal(5500, (int)Info(game).getTotalCoins());
+            Assert.Equal(5500, (int)game.Info.getTotalCoins());
             Assert.True(game.WaitFor(() => ((List<Dictionary<string, string>>)game.Get("GameService", "SavedUserData")).Count == 2, 5));
             Dictionary<string, string> form = ((List<Dictionary<string, string>>)game.Get("GameService", "SavedUserData"))[1];
             Assert.Equal("local-fb-user", form["facebookId"]);
@@ -377,7 +356,7 @@ namespace TimeRunner.Tests
             game.Do("wait 0.2");
             Assert.Equal("Logout", game.Text("m_fbLogin"));
             Assert.Equal("screen: E_SETTINGS  popup: E_NONE", game.Show("screen:"));
-            Assert.Equal(5500, (int)Info(game).getTotalCoins());
+            Assert.Equal(5500, (int)game.Info.getTotalCoins());
 
             game.Do("net off");
             game.Do("tap FacebookLogin");
@@ -393,7 +372,7 @@ namespace TimeRunner.Tests
             game.Do("tap skipClick");
             game.Do("wait 4");
             Assert.StartsWith("screen: E_GAMEOVER", game.Show("screen:"));
-            int total = (int)Info(game).getTotalCoins();
+            int total = (int)game.Info.getTotalCoins();
             dynamic posts = game.Get("FB", "Posts");
 
             game.Do("tap Share");
@@ -401,7 +380,7 @@ namespace TimeRunner.Tests
             game.Do("tap FBShare");
             game.Do("wait 0.2");
             Assert.Contains("popup: E_SHARE_SUCCESS", game.Show("screen:"));
-            Assert.Equal(total + 5000, (int)Info(game).getTotalCoins());
+            Assert.Equal(total + 5000, (int)game.Info.getTotalCoins());
             Assert.Equal(1, (int)posts.Count);
             Assert.Equal("I ran about " + game.Text("m_DistanceCount").Replace(" m", "") + " meters and scored "
                 + game.Text("m_ScoreCount") + " score. Try and outrun me if you can.", (string)posts[0].LinkDescription);
@@ -412,7 +391,7 @@ namespace TimeRunner.Tests
             game.Do("tap FBShare");
             game.Do("wait 0.2");
             Assert.Equal(2, (int)posts.Count);
-            Assert.Equal(total + 5000, (int)Info(game).getTotalCoins());
+            Assert.Equal(total + 5000, (int)game.Info.getTotalCoins());
 
             // Google+ shares through the plug-in's activity.
             game.Do("tap GooglePlusShare");
@@ -429,7 +408,7 @@ namespace TimeRunner.Tests
         {
             // A first launch whose award and menu overlay are saved (a settings change saves).
             string data = Game.NewDataDir();
-            Game first = ToMenu(Game.Launch(data));
+            Game first = Game.ToMenu(data);
             first.Do("tap OnSettingclick");
             first.Do("tap OnTutorialClick");
             first.Do("tap OnTutorialClick");
@@ -449,11 +428,11 @@ namespace TimeRunner.Tests
             }
             Assert.NotNull(game);
             Assert.Equal("Watch a video to earn 1 Diamond.", game.Text("m_PopUpText"));
-            int diamonds = (int)Info(game).getDiamond();
+            int diamonds = (int)game.Info.getDiamond();
             game.Do("tap OnConfirmationYesClick");
             game.Do("wait 0.2");
             Assert.Equal("screen: E_MAINMENU  popup: E_VIDEOADREWARD", game.Show("screen:"));
-            Assert.Equal(diamonds + 1, (int)Info(game).getDiamond());
+            Assert.Equal(diamonds + 1, (int)game.Info.getDiamond());
             Assert.Equal(1, (int)game.Get("AdColony", "VideosShown").Count);
             game.Do("tap OnOKClick");
             Assert.Equal("screen: E_MAINMENU  popup: E_NONE", game.Show("screen:"));
@@ -467,7 +446,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void BannersShowOnTheLobbyAndStoresAndHideOnTheMenu()
         {
-            Game game = Menu();
+            Game game = Game.ToMenu();
             System.Func<bool> banner = () => (bool)game.Get("GoogleMobileAds.Api.BannerView", "BannerShown");
             Assert.False(banner());
             game.Do("tap Multiplayer_Click");
@@ -481,8 +460,8 @@ namespace TimeRunner.Tests
         [Fact]
         public void TheAdsDebugPanelCachesAndShowsInterstitials()
         {
-            Game game = Menu("--ads-debug");
-            Assert.DoesNotContain("[CBShowBtn]", Menu().Show("buttons:"));
+            Game game = Game.ToMenu(null, "--ads-debug");
+            Assert.DoesNotContain("[CBShowBtn]", Game.ToMenu().Show("buttons:"));
             game.Do("tap CBCacheBtn");
             Assert.True((bool)game.Call("Chartboost.CBBinding", "hasCachedInterstitial", "Default"));
             game.Do("tap CBShowBtn");

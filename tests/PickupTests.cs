@@ -5,11 +5,6 @@ namespace TimeRunner.Tests
 {
     public class PickupTests
     {
-        static dynamic Info(Game game)
-        {
-            return game.Call("GameInfo", "Instance");
-        }
-
         /// <summary>The power a pickup gives, as PowerUpsObject hands it on when touched.</summary>
         static void PickUp(Game game, string power)
         {
@@ -23,10 +18,10 @@ namespace TimeRunner.Tests
             Game game = Pilot.StartRun();
             Assert.True(Pilot.RunUntil(game, (piece, along) => piece.Contains("FE_Straight") && along > 14));
             PickUp(game, "E_Magnet");
-            int coins = (int)Info(game).getCoins();
+            int coins = (int)game.Info.getCoins();
             Assert.True(Pilot.RunUntil(game, (piece, along) => piece.Contains("CoinsSide") && along > 18));
             Assert.Equal("Center", Pilot.Player(game).getSlot().ToString());
-            Assert.True((int)Info(game).getCoins() >= coins + 5);
+            Assert.True((int)game.Info.getCoins() >= coins + 5);
         }
 
         [Fact]
@@ -45,14 +40,14 @@ namespace TimeRunner.Tests
         public void ACollectableRaisesItsCount()
         {
             Game game = Pilot.StartRun();
-            dynamic counts = Info(game).getCollectablesCountForEra((dynamic)System.Enum.Parse(game.Type("SectionManager+E_Era"), "E_FUTURISTIC_ERA"));
+            dynamic counts = game.Info.getCollectablesCountForEra((dynamic)System.Enum.Parse(game.Type("SectionManager+E_Era"), "E_FUTURISTIC_ERA"));
             int before = 0;
             foreach (int count in counts)
                 before += count;
             Assert.True(Pilot.RunUntil(game, (piece, along) =>
             {
                 int now = 0;
-                foreach (int count in Info(game).getCollectablesCountForEra((dynamic)System.Enum.Parse(game.Type("SectionManager+E_Era"), "E_FUTURISTIC_ERA")))
+                foreach (int count in game.Info.getCollectablesCountForEra((dynamic)System.Enum.Parse(game.Type("SectionManager+E_Era"), "E_FUTURISTIC_ERA")))
                     now += count;
                 return now > before;
             }, 200), game.Do("show"));
@@ -65,7 +60,7 @@ namespace TimeRunner.Tests
             File.Copy(Path.Combine(System.AppContext.BaseDirectory, "Bundles", "RE.unity3d"), Path.Combine(data, "RE.unity3d"));
             Game game = Game.Launch(data);
             game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
-            Info(game).setAssetBundleStatus((dynamic)System.Enum.Parse(game.Type("SectionManager+E_Era"), "E_ROMAN_ERA"), 1);
+            game.Info.setAssetBundleStatus((dynamic)System.Enum.Parse(game.Type("SectionManager+E_Era"), "E_ROMAN_ERA"), 1);
             game.Do("tap OnOKClick");
             game.Do("tap OnOKClick");
             game.Do("tap play_Button_Click");
@@ -73,7 +68,7 @@ namespace TimeRunner.Tests
             Assert.True(Pilot.RunUntil(game, (piece, along) => piece.StartsWith("Portal_Sky"), 200), game.Do("show"));
             Assert.Equal(4f, (float)game.Get("InfiniteObjectGenerator", "instance").slotDistance);
             Assert.True(Pilot.RunUntil(game, (piece, along) => piece.StartsWith("RE_"), 100));
-            Assert.Equal("E_ROMAN_ERA", Info(game).getEra().ToString());
+            Assert.Equal("E_ROMAN_ERA", game.Info.getEra().ToString());
             Assert.Equal(2f, (float)game.Get("InfiniteObjectGenerator", "instance").slotDistance);
             Assert.Contains("music: RE_BG_Sound playing", game.Do("show"));
         }
@@ -81,10 +76,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void TheTutorialRunEndsTheTutorialForGood()
         {
-            Game game = Game.Launch(Game.NewDataDir());
-            game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
-            game.Do("tap OnOKClick");
-            game.Do("tap OnOKClick");
+            Game game = Game.ToMenu();
             game.Do("tap play_Button_Click");
             Assert.Contains("popup: E_IGNORE_TUTORIAL", game.Show("screen:"));
             game.Do("tap OnConfirmationYesClick");
@@ -92,7 +84,7 @@ namespace TimeRunner.Tests
             Assert.True(Pilot.RunUntil(game, (piece, along) =>
             {
                 hints += game.Show("texts:");
-                return (int)Info(game).getTutorial() == 0;
+                return (int)game.Info.getTutorial() == 0;
             }));
             foreach (string hint in new[] { "SwipeLeftText", "SwipeRightText", "JumpText", "SlideText", "TiltRightText", "TiltLeftText", "PowerUpText", "DiamondText" })
                 Assert.Contains(hint, hints);
@@ -101,9 +93,8 @@ namespace TimeRunner.Tests
             game.Do("tap MainMenu_");
             Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15));
 
-            Game again = Game.Launch(game.Data);
-            again.WaitFor(() => again.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
-            Assert.Equal(0, (int)Info(again).getTutorial());
+            Game again = Game.ToMenu(game.Data);
+            Assert.Equal(0, (int)again.Info.getTutorial());
         }
     }
 }

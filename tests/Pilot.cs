@@ -11,10 +11,7 @@ namespace TimeRunner.Tests
         /// <summary>From a first launch to a running game in the futuristic era, tutorial declined.</summary>
         public static Game StartRun(params string[] args)
         {
-            Game game = Game.Launch(Game.NewDataDir(), args);
-            game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
-            game.Do("tap OnOKClick");
-            game.Do("tap OnOKClick");
+            Game game = Game.ToMenu(null, args);
             game.Do("tap play_Button_Click");
             game.Do("tap OnConfirmationNoClick");
             game.WaitFor(() => game.Show("buttons:").Contains("OnObjectiveContinue"), 10);

@@ -9,16 +9,6 @@ namespace TimeRunner.Tests
     /// </summary>
     public class SettingsTests
     {
-        /// <summary>Launches on data and closes the start-up pop-ups until the menu is free.</summary>
-        static Game Menu(string data, params string[] args)
-        {
-            Game game = Game.Launch(data, args);
-            Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15));
-            for (int i = 0; i < 3 && !game.Show("screen:").EndsWith("popup: E_NONE"); i++)
-                game.Do("tap OnOKClick");
-            return game;
-        }
-
         static string Icon(Game game, string button)
         {
             dynamic sliding = game.Get("SlidingButton", "instance");
@@ -42,7 +32,7 @@ namespace TimeRunner.Tests
         public void MusicOffSurvivesARestartAndNoMusicPlays()
         {
             string data = Game.NewDataDir();
-            Game game = Menu(data);
+            Game game = Game.ToMenu(data);
             Assert.Equal("music: TR Main Menu playing", game.Show("music:"));
             game.Do("tap OnSettingclick");
             Assert.Equal("SoundIcon_02", Icon(game, "Sound"));
@@ -50,7 +40,7 @@ namespace TimeRunner.Tests
             Assert.Equal("music: TR Main Menu stopped", game.Show("music:"));
             Assert.Equal("SoundIcon_01", Icon(game, "Sound"));
 
-            Game again = Menu(data);
+            Game again = Game.ToMenu(data);
             Assert.Equal("music: TR Main Menu stopped", again.Show("music:"));
             again.Do("tap OnSettingclick");
             Assert.Equal("SoundIcon_01", Icon(again, "Sound"));
@@ -65,13 +55,13 @@ namespace TimeRunner.Tests
         public void EffectsOffAreSavedAndARunPlaysNoEffect(bool on)
         {
             string data = Game.NewDataDir();
-            Game game = Menu(data);
+            Game game = Game.ToMenu(data);
             game.Do("tap OnSettingclick");
             if (!on)
                 game.Do("tap OnMusicClick");
             Assert.Equal(on ? "Musicicon_02" : "Musicicon_01", Icon(game, "Music"));
 
-            Game run = Menu(data);
+            Game run = Game.ToMenu(data);
             run.Do("tap OnSettingclick");
             Assert.Equal(on ? "Musicicon_02" : "Musicicon_01", Icon(run, "Music"));
             run.Do("tap OnMenuClick");
@@ -87,17 +77,17 @@ namespace TimeRunner.Tests
         public void TheTutorialSettingIsSavedAndTheNextPlayFollowsIt()
         {
             string data = Game.NewDataDir();
-            Game first = Menu(data);
+            Game first = Game.ToMenu(data);
             first.Do("tap play_Button_Click");
             first.Do("tap OnConfirmationNoClick");          // tutorial declined: Tutorial 0
 
-            Game second = Menu(data);
+            Game second = Game.ToMenu(data);
             second.Do("tap OnSettingclick");
             Assert.Equal("Tutorial off", Icon(second, "Tutorial"));
             second.Do("tap OnTutorialClick");
             Assert.Equal("Tutorial on", Icon(second, "Tutorial"));
 
-            Game third = Menu(data);
+            Game third = Game.ToMenu(data);
             third.Do("tap OnSettingclick");
             Assert.Equal("Tutorial on", Icon(third, "Tutorial"));
             third.Do("tap OnMenuClick");
@@ -111,7 +101,7 @@ namespace TimeRunner.Tests
         public void EachLanguageButtonSetsItsNumberAndFontsAndTheNextSaveKeepsIt()
         {
             string data = Game.NewDataDir();
-            Game game = Menu(data);
+            Game game = Game.ToMenu(data);
             game.Do("tap OnSettingclick");
             dynamic language = game.Get("Language", "m_instance");
             string[] buttons = { "English", "French", "German", "Russian", "Chinese" };   // Language 0..4
@@ -126,7 +116,7 @@ namespace TimeRunner.Tests
             game.Do("tap OnMenuClick");
             game.Do("tap play_Button_Click");                         // Play saves
 
-            Game again = Menu(data);
+            Game again = Game.ToMenu(data);
             Assert.Equal(2, (int)((dynamic)again.Call("GameInfo", "Instance")).getLanguage());
             Assert.Equal("Font_German", (string)again.Get("Language", "m_instance").m_textMesh[0].font.name);
         }
@@ -134,7 +124,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void CreditsScrollWithTheVersionAndTheMenuButtonReturns()
         {
-            Game game = Menu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             game.Do("tap OnSettingclick");
             for (int visit = 0; visit < 2; visit++)
             {
@@ -158,7 +148,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void ThePageButtonsOpenTheirAddressesOnlineAndGooglePlusSignsInFirst()
         {
-            Game game = Menu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             Assert.Contains("OpenURL: https://www.facebook.com/", game.Do("tap onFacebookClick"));
             Assert.Contains("OpenURL: https://plus.google.com/", game.Do("tap OnGoogleClick"));
             Assert.Equal("500", game.Text("m_CoinText"));              // signed in already: no reward
@@ -236,7 +226,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void ACallPausesTheMusicAndIdleResumesIt()
         {
-            Game game = Menu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             foreach (string call in new[] { "ringing", "offhook" })
             {
                 game.Do("call " + call);
@@ -259,7 +249,7 @@ namespace TimeRunner.Tests
         [InlineData("google", "GOOGLE")]
         public void AnalyticsStartAtBootAndEveryEventIsLogged(string store, string key)
         {
-            Game game = Menu(Game.NewDataDir(), "--store", store);
+            Game game = Game.ToMenu(Game.NewDataDir(), "--store", store);
             Assert.Contains("Flurry: session started (key YOUR_FLURRY_API_KEY_" + key + ")", game.Log);
             game.Do("tap OnSettingclick");
             game.Do("tap OnSoundClick");
@@ -272,7 +262,7 @@ namespace TimeRunner.Tests
         [InlineData(false)]
         public void TheCheatButtonsAddOnlyWithTheCheatSetting(bool cheats)
         {
-            Game game = cheats ? Menu(Game.NewDataDir(), "--cheats") : Menu(Game.NewDataDir());
+            Game game = cheats ? Game.ToMenu(Game.NewDataDir(), "--cheats") : Game.ToMenu(Game.NewDataDir());
             game.Do("tap AddCoinTrick");
             game.Do("tap AddDiamondTrick");
             Assert.Equal(cheats ? "5500" : "500", game.Text("m_CoinText"));

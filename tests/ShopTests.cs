@@ -6,24 +6,9 @@ namespace TimeRunner.Tests
 {
     public class ShopTests
     {
-        /// <summary>A first launch, past its start-up pop-ups, on the main menu (500 coins, 110 diamonds).</summary>
-        static Game Menu(string data, params string[] args)
-        {
-            Game game = Game.Launch(data, args);
-            Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15));
-            game.Do("tap OnOKClick");
-            game.Do("tap OnOKClick");
-            return game;
-        }
-
-        static dynamic Info(Game game)
-        {
-            return game.Call("GameInfo", "Instance");
-        }
-
         static int Coins(Game game)
         {
-            return (int)Info(game).getTotalCoins();
+            return (int)game.Info.getTotalCoins();
         }
 
         /// <summary>Every value of a visible text that several rows share, in screen order.</summary>
@@ -50,7 +35,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void BrowsingShowsEachCharacterWithItsPriceAndStopsAtTheEnds()
         {
-            Game game = Menu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             game.Do("tap shop_Button_Click");
             Assert.StartsWith("screen: E_SHOP", game.Show("screen:"));
             Assert.Equal("Dr. Crazy", game.Text("m_charTitle"));
@@ -81,7 +66,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void ACharacterShortOfCoinsIsNotSoldAndYesOpensTheCoinStore()
         {
-            Game game = Menu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             game.Do("tap shop_Button_Click");
             game.Do("swipe left");
             game.Do("wait 0.5");
@@ -89,7 +74,7 @@ namespace TimeRunner.Tests
             Assert.StartsWith("screen: E_SHOP  popup: E_NOTENOUGHCOINS", Popup(game));
             Assert.StartsWith("You Have Insufficient Coins", game.Text("m_PopUpText"));
             Assert.Equal(500, Coins(game));
-            Assert.False((bool)Info(game).isCharPurchased(1));
+            Assert.False((bool)game.Info.isCharPurchased(1));
 
             game.Do("tap OnConfirmationYesClick");
             Assert.StartsWith("screen: E_COINS  popup: E_NONE", Popup(game));
@@ -99,7 +84,7 @@ namespace TimeRunner.Tests
         public void ABoughtCharacterIsSavedAndOnceUsedRunsInTheLabAndTheNextRun()
         {
             string data = Game.NewDataDir();
-            Game game = Menu(data, "--cheats");
+            Game game = Game.ToMenu(data, "--cheats");
             game.Do("tap AddCoinTrick");
             game.Do("tap AddCoinTrick");
             Assert.Equal(10500, Coins(game));
@@ -143,7 +128,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void AnUpgradeShortOfCoinsChangesNothing()
         {
-            Game game = Menu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             game.Do("tap shop_Button_Click");
             game.Do("tap OnPowerUpClick");
             Assert.StartsWith("screen: E_POWERUP", game.Show("screen:"));
@@ -153,15 +138,15 @@ namespace TimeRunner.Tests
             game.Do("tap UpgradeMagnet");
             Assert.StartsWith("screen: E_POWERUP  popup: E_NOTENOUGHCOINS", Popup(game));
             Assert.Equal(500, Coins(game));
-            Assert.Equal(0f, (float)Info(game).getMagnet());
-            Assert.Equal(6f, (float)Info(game).getMagnetdur());
+            Assert.Equal(0f, (float)game.Info.getMagnet());
+            Assert.Equal(6f, (float)game.Info.getMagnetdur());
         }
 
         [Fact]
         public void AnUpgradePaysRaisesLevelAndDurationDoublesTheCostAndStopsAtTheTop()
         {
             string data = Game.NewDataDir();
-            Game game = Menu(data, "--cheats");
+            Game game = Game.ToMenu(data, "--cheats");
             for (int i = 0; i < 4; i++)
                 game.Do("tap AddCoinTrick");
             game.Do("tap shop_Button_Click");
@@ -196,7 +181,7 @@ namespace TimeRunner.Tests
         public void AnUpgradedPowerUpLastsItsNewDurationInTheNextRun()
         {
             string data = Game.NewDataDir();
-            Game game = Menu(data, "--cheats");
+            Game game = Game.ToMenu(data, "--cheats");
             for (int i = 0; i < 4; i++)
                 game.Do("tap AddCoinTrick");
             game.Do("tap shop_Button_Click");
@@ -248,7 +233,7 @@ namespace TimeRunner.Tests
         public void ACoinPackIsCreditedOnlyWhenTheBillingPlugInAnswersPaid()
         {
             string data = Game.NewDataDir();
-            Game game = Menu(data);
+            Game game = Game.ToMenu(data);
             game.Do("tap shop_Button_Click");
             game.Do("tap OnCoinFrameClick");
             Assert.StartsWith("screen: E_COINS", game.Show("screen:"));
@@ -283,7 +268,7 @@ namespace TimeRunner.Tests
         public void ADiamondPackBoughtAfterADeathLeadsBackToTheRevival()
         {
             Game game = Pilot.StartRun();
-            Info(game).setDiamond(0);
+            game.Info.setDiamond(0);
             Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_REVIVAL"), 60));
             game.Do("tap diamondClick");
             Assert.StartsWith("screen: E_REVIVAL  popup: E_INSUFFICIENTDIAMONDS", Popup(game));
@@ -294,7 +279,7 @@ namespace TimeRunner.Tests
             Paid(game);
             game.Do("tap OnBuy1Click");
             game.Do("wait 0.1");
-            Assert.Equal(20, (int)Info(game).getDiamond());
+            Assert.Equal(20, (int)game.Info.getDiamond());
             game.Do("tap OnOKClick");
             Assert.StartsWith("screen: E_REVIVAL  popup: E_NONE", Popup(game));
             Assert.Equal("20", game.Text("m_topframeDiamondtext"));
@@ -303,7 +288,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void TheShopHeaderMovesBetweenTheStoresAndBackToTheMenu()
         {
-            Game game = Menu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             game.Do("tap shop_Button_Click");
             string[][] steps =
             {
@@ -323,7 +308,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void ADiscountIsAnnouncedAndItsPacksShowOldAndNewPricesAndSellAtTheOfferItem()
         {
-            Game game = Menu(Game.NewDataDir(), "--coin-offer", "20");
+            Game game = Game.ToMenu(Game.NewDataDir(), "--coin-offer", "20");
             Assert.True(game.WaitFor(() => Popup(game).Contains("popup: E_DISCOUNT_OFFER"), 2));
             game.Do("tap DiscountOfferDenyClick");
             game.Do("tap shop_Button_Click");
@@ -343,7 +328,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void ASpecialOfferShowsItsPriceAndTimeLeftAndIsSoldThroughTheBillingPlugIn()
         {
-            Game game = Menu(Game.NewDataDir(), "--special-offer", "tr_special_diamonds,Diamonds,250,3.99,3700");
+            Game game = Game.ToMenu(Game.NewDataDir(), "--special-offer", "tr_special_diamonds,Diamonds,250,3.99,3700");
             Assert.True(game.WaitFor(() => Popup(game).Contains("popup: E_SPECIAL_OFFER"), 2));
             Assert.Equal("$3.99", game.Text("m_TextMeshCost"));
             Assert.Equal("250", game.Text("m_TextMeshQuantity"));
@@ -359,21 +344,21 @@ namespace TimeRunner.Tests
             game.Do("tap SpecialOfferClick");
             game.Do("wait 0.1");
             Assert.StartsWith("screen: E_MAINMENU  popup: E_PURCHASEFAILED", Popup(game));
-            Assert.Equal(110, (int)Info(game).getDiamond());
+            Assert.Equal(110, (int)game.Info.getDiamond());
             game.Do("tap OnOKClick");
             Paid(game);
             game.Do("tap MenuTimerClick");
             game.Do("tap SpecialOfferClick");
             game.Do("wait 0.1");
             Assert.StartsWith("screen: E_MAINMENU  popup: E_PURCHASESUCCESS", Popup(game));
-            Assert.Equal(360, (int)Info(game).getDiamond());
+            Assert.Equal(360, (int)game.Info.getDiamond());
             Assert.Equal("tr_special_diamonds", ((List<string>)game.Get("com.plugin.samsungiap.SamsungIAP", "Requests"))[1]);
         }
 
         [Fact]
         public void ASpecialOfferClosesWhenItsTimeRunsOut()
         {
-            Game game = Menu(Game.NewDataDir(), "--special-offer", "tr_special_coins,Coins,50000,2.99,3");
+            Game game = Game.ToMenu(Game.NewDataDir(), "--special-offer", "tr_special_coins,Coins,50000,2.99,3");
             Assert.True(game.WaitFor(() => Popup(game).Contains("popup: E_SPECIAL_OFFER"), 2));
             game.Do("wait 3.5");
             Assert.StartsWith("screen: E_MAINMENU  popup: E_NONE", Popup(game));
@@ -384,7 +369,7 @@ namespace TimeRunner.Tests
         [Fact]
         public void RestoreIsComingSoon()
         {
-            Game game = Menu(Game.NewDataDir());
+            Game game = Game.ToMenu(Game.NewDataDir());
             game.Do("tap OnSettingclick");
             game.Do("tap OnRestoreClick");
             Assert.StartsWith("screen: E_SETTINGS  popup: E_COMINGSOON", Popup(game));

@@ -5,7 +5,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 
 public static class BundleServer
@@ -26,47 +25,10 @@ public static class BundleServer
             if (listener != null) return BaseUrl;
             folder = dir;
             bytesPerSecond = Math.Max(1, (int)(kilobytesPerSecond * 1024));
-            for (int attempt = 0; ; attempt++)
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                string url = "http://127.0.0.1:" + port + "/";
-                HttpListener l = new HttpListener();
-                l.Prefixes.Add(url);
-                try
-                {
-                    l.Start();
-                }
-                catch (HttpListenerException)
-                {
-                    l.Close();
-                    if (attempt >= 5) throw;
-                    continue;
-                }
-                listener = l;
-                BaseUrl = url;
-                new Thread(() => Serve(l)) { IsBackground = true, Name = "BundleServer" }.Start();
-                return url;
-            }
-        }
-    }
-
-    static void Serve(HttpListener l)
-    {
-        while (true)
-        {
-            HttpListenerContext context;
-            try
-            {
-                context = l.GetContext();
-            }
-            catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
-            {
-                return; // stopped
-            }
-            ThreadPool.QueueUserWorkItem(_ => Send(context));
+            string url;
+            listener = Loopback.Start("BundleServer", Send, out url);
+            BaseUrl = url;
+            return url;
         }
     }
 

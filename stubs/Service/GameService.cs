@@ -1,21 +1,18 @@
 // Stand-in for the game's own web service (the version check getCurrentVersion and the user-info
 // upload saveUserDataWS): a small HTTP server on 127.0.0.1 that the host starts. It answers the
 // version check from its own settings and records every uploaded form. Any other path is 404.
-// Thread-safe: requests are served on a background thread.
+// Thread-safe: each request is served on a pool thread.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
-using System.Threading;
 
 public static class GameService
 {
     static readonly object sync = new object();
     static HttpListener listener;
-    static Thread worker;
     static string currentVersion = "0.0.1", galaxyBuildNo = "0.0.1", iosBuildNo = "0.0.1";
     static readonly List<Dictionary<string, string>> savedUserData = new List<Dictionary<string, string>>();
 
@@ -48,71 +45,36 @@ public static class GameService
     {
         lock (sync)
         {
-            if (listener != null) return BaseUrl;
-            for (int attempt = 0; ; attempt++)
+            if (listener == null)
             {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                string url = "http://127.0.0.1:" + port + "/";
-                HttpListener l = new HttpListener();
-                l.Prefixes.Add(url);
-                try
-                {
-                    l.Start();
-                }
-                catch (HttpListenerException)
-                {
-                    l.Close();
-                    if (attempt >= 5) throw;
-                    continue;
-                }
-                listener = l;
+                string url;
+                listener = Loopback.Start("GameService", Serve, out url);
                 BaseUrl = url;
-                worker = new Thread(() => Serve(l)) { IsBackground = true, Name = "GameService" };
-                worker.Start();
-                return url;
             }
+            return BaseUrl;
         }
     }
 
     public static void Stop()
     {
-        HttpListener l;
-        Thread t;
         lock (sync)
         {
-            l = listener; t = worker;
-            listener = null; worker = null; BaseUrl = null;
+            listener?.Close();
+            listener = null;
+            BaseUrl = null;
         }
-        if (l == null) return;
-        l.Close();
-        t.Join(2000);
     }
 
-    static void Serve(HttpListener l)
+    static void Serve(HttpListenerContext context)
     {
-        while (true)
+        try
         {
-            HttpListenerContext context;
-            try
-            {
-                context = l.GetContext();
-            }
-            catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
-            {
-                return; // stopped
-            }
-            try
-            {
-                Handle(context);
-            }
-            catch (Exception e)
-            {
-                try { Reply(context, 500, "{\"status\":\"false\",\"error\":" + JsonSerializer.Serialize(e.Message) + "}"); }
-                catch (Exception) { }
-            }
+            Handle(context);
+        }
+        catch (Exception e)
+        {
+            try { Reply(context, 500, "{\"status\":\"false\",\"error\":" + JsonSerializer.Serialize(e.Message) + "}"); }
+            catch (Exception) { }
         }
     }
 
