@@ -71,9 +71,8 @@ public class EraSelection : MonoBehaviour {
 	
 	public void init(){
 	
-		// Resets the icons for era values 0 to 3 only, through convertIntToEra; an era outside
-		// that range keeps its current sprite.
-		for(int i=0;i<=3;i++){
+		// Resets the icons of the five eras, through convertIntToEra.
+		for(int i=0;i<=4;i++){
 		DisableIcon(SectionManager.Instance().convertIntToEra(i));
 
 		}
