@@ -156,6 +156,7 @@ public class GameManager : MonoBehaviour
 		AssetBundleManager.Instance().m_follow.SetActive(false);
 		LabManager.instance.MainCamera.SetActive(false);
 		LabManager.instance.ChangeLabCameraState(LabManager.LAB_STATE.E_LabEntry);
+		IngameObjectiveController.Instance.Reset();
 	}
 
 	/// <summary>
@@ -175,6 +176,7 @@ public class GameManager : MonoBehaviour
 		ChaseController.instance.setAgentinScreen(true);
 		SoundManager.instance.playEraBG();
 		GameInfo.Instance().gamePlayCount += 1;
+		IngameObjectiveController.Instance.Reset();
 		MainMenu.m_replayFlag = true;
 	}
 
