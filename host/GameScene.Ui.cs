@@ -178,8 +178,10 @@ namespace Host
         {
             // MainMenu stays active once the lab is: its LateUpdate starts a replay while the menu
             // is hidden. The core moves it under the lab, so it wakes with the game's first load.
+            // It starts disabled: GameManager enables it (OnEnable) on each entry to the menu.
             GameObject holder = mainMenuHolder = UiObj("MainMenu", uiRoot);
             MainMenu menu = Kit.Add<MainMenu>(holder);
+            menu.enabled = false;
             GameObject screen = UiObj("m_mainMenu", holder, false);
             uiGsm.m_mainMenu = screen;
             menu.m_CoinText = UiText("m_CoinText", screen);

@@ -26,6 +26,7 @@ public class GameManager : MonoBehaviour
 	bool m_gamePaused;
 	bool m_gameActive;
 	bool m_chaserRunning;
+	bool m_onMainMenu;
 
 	void Awake()
 	{
@@ -46,6 +47,21 @@ public class GameManager : MonoBehaviour
 		{
 			GUIStateManager.instance.PopUpState = GUIStateManager.E_POPUP_STATE.E_EXIT;
 		}
+	}
+
+	/// <summary>
+	/// MainMenu stays on for its replay LateUpdate, so its menu-entry work (OnEnable) is run here
+	/// each time the main menu comes back.
+	/// </summary>
+	void LateUpdate()
+	{
+		bool onMainMenu = GUIStateManager.instance.GUIState == GUIStateManager.E_GUI_STATE.E_MAINMENU;
+		if(onMainMenu && !m_onMainMenu)
+		{
+			MainMenu.instance.enabled = false;
+			MainMenu.instance.enabled = true;
+		}
+		m_onMainMenu = onMainMenu;
 	}
 
 	public void pauseGame(bool pause)

@@ -102,10 +102,13 @@ public class GooglePlayGameServices
 	};
 	public void Login( E_Login e_Login )
 	{
-		// When already authenticated, no callback runs, so neither the reward nor the menu action
-		// happens here.
+		// When already authenticated, a menu login goes straight on to its menu action.
 		if ( Authenticated )
+		{
+			if ( e_Login == E_Login.E_AtMain )
+				OnMainMenuLogin( true );
 			return;
+		}
 		
 		// E_AtGameOver has no branch, so Login does nothing for it.
 		if ( e_Login == E_Login.E_AtSplash )

@@ -229,6 +229,10 @@ namespace TimeRunner.Tests
                 }
                 Assert.True(game.WaitFor(() => Screen(game, "E_MAINMENU"), 10), games + " games: " + game.Show("screen:"));
             }
+            // The multiplayer notice goes on at the menu: not signed in from there, the prompt, whose Yes opens the lobby.
+            Assert.True(Popup(game, "E_MULTONMENUNOTIFICATION"), game.Show("screen:"));
+            game.Do("tap OnConfirmationYesClick");
+            Assert.True(game.WaitFor(() => Screen(game, "E_MUTLIPLAYER"), 5), game.Show("screen:"));
         }
 
         [Fact]
@@ -244,6 +248,7 @@ namespace TimeRunner.Tests
             Game game = Game.Launch(data, "--new-era");
             Assert.True(game.WaitFor(() => Screen(game, "E_MAINMENU"), 20));
             Assert.True(Popup(game, "E_NEWERANOTIFICATION"));
+            game.Do("wait 1");
             Assert.Contains("Svartalfneim", game.Text("m_notificationText"));
             game.Do("tap OnOKClick");
             Assert.True(game.WaitFor(() => Screen(game, "E_ERASELECTION"), 10));

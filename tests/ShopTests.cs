@@ -356,6 +356,22 @@ namespace TimeRunner.Tests
         }
 
         [Fact]
+        public void ASpecialOfferTurnedDownWaitsOnTheMenuTimerAfterAStoreVisit()
+        {
+            Game game = Game.ToMenu(Game.NewDataDir(), "--special-offer", "7,Diamonds,50,1.99,3600");
+            Assert.True(game.WaitFor(() => Popup(game).Contains("popup: E_SPECIAL_OFFER"), 2));
+            game.Do("tap SpecialOfferDenyClick");
+            game.Do("tap MenuTimerClick");
+            game.Do("tap CheckShopForOffer");
+            Assert.StartsWith("screen: E_DIAMONDS", Popup(game));
+            game.Do("tap OnMainMenuClick");
+            Assert.True(game.WaitFor(() => Popup(game).StartsWith("screen: E_MAINMENU  popup: E_NONE"), 10));
+            game.Do("wait 1");
+            game.Do("tap MenuTimerClick");
+            Assert.StartsWith("screen: E_MAINMENU  popup: E_SPECIAL_OFFER", Popup(game));
+        }
+
+        [Fact]
         public void ASpecialOfferClosesWhenItsTimeRunsOut()
         {
             Game game = Game.ToMenu(Game.NewDataDir(), "--special-offer", "tr_special_coins,Coins,50000,2.99,3");
