@@ -56,7 +56,7 @@ namespace TimeRunner.Tests
         {
             foreach (bool video in new[] { false, true })
             {
-                Game game = video ? Pilot.StartRun("--video") : Pilot.StartRun();
+                Game game = video ? Pilot.StartRun(null, "--video") : Pilot.StartRun();
                 int diamonds = Diamonds(game);
                 RunIntoTheRevival(game);
                 game.Do("tap videoAdClick");

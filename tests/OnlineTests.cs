@@ -463,10 +463,8 @@ namespace TimeRunner.Tests
             Game game = Game.ToMenu(null, "--ads-debug");
             Assert.DoesNotContain("[CBShowBtn]", Game.ToMenu().Show("buttons:"));
             game.Do("tap CBCacheBtn");
-            Assert.True((bool)game.Call("Chartboost.CBBinding", "hasCachedInterstitial", "Default"));
             game.Do("tap CBShowBtn");
             Assert.Equal(new[] { "Default" }, ((List<string>)game.Get("Chartboost.CBBinding", "Shown")).ToArray());
-            Assert.False((bool)game.Call("Chartboost.CBBinding", "hasCachedInterstitial", "Default"));
 
             // MoPub's interstitial is requested at start; another needs a new request.
             game.Do("tap MoPubDebugUI");

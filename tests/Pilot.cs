@@ -8,10 +8,10 @@ namespace TimeRunner.Tests
     /// </summary>
     public static class Pilot
     {
-        /// <summary>From a first launch to a running game in the futuristic era, tutorial declined.</summary>
-        public static Game StartRun(params string[] args)
+        /// <summary>From a launch (a first one if no data folder) to a running game in the futuristic era, tutorial declined.</summary>
+        public static Game StartRun(string data = null, params string[] args)
         {
-            Game game = Game.ToMenu(null, args);
+            Game game = Game.ToMenu(data, args);
             game.Do("tap play_Button_Click");
             game.Do("tap OnConfirmationNoClick");
             game.WaitFor(() => game.Show("buttons:").Contains("OnObjectiveContinue"), 10);

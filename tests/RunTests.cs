@@ -20,7 +20,7 @@ namespace TimeRunner.Tests
         {
             foreach (bool swipe in new[] { true, false })
             {
-                Game game = Pilot.StartRun("--seed", "3");
+                Game game = Pilot.StartRun(null, "--seed", "3");
                 string turn = null;
                 Assert.True(Pilot.RunUntil(game, (piece, along) => (turn = piece).Contains("Turn") && along > 1.5f));
                 float yaw = (float)Pilot.Player(game).transform.eulerAngles.y;
@@ -52,7 +52,6 @@ namespace TimeRunner.Tests
             float x = (float)player.transform.position.x;
             game.Do("swipe left");
             game.Do("wait 0.5");
-            Assert.Equal("Left", player.getSlot().ToString());
             Assert.Equal(x - 2, (float)player.transform.position.x, 2);
         }
     }

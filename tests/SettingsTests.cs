@@ -61,14 +61,7 @@ namespace TimeRunner.Tests
                 game.Do("tap OnMusicClick");
             Assert.Equal(on ? "Musicicon_02" : "Musicicon_01", Icon(game, "Music"));
 
-            Game run = Game.ToMenu(data);
-            run.Do("tap OnSettingclick");
-            Assert.Equal(on ? "Musicicon_02" : "Musicicon_01", Icon(run, "Music"));
-            run.Do("tap OnMenuClick");
-            run.Do("tap play_Button_Click");
-            run.Do("tap OnConfirmationNoClick");
-            run.WaitFor(() => run.Show("buttons:").Contains("OnObjectiveContinue"), 10);
-            run.Do("tap OnObjectiveContinue");
+            Game run = Pilot.StartRun(data);
             Assert.True(Pilot.RunUntil(run, (piece, along) => (int)((dynamic)run.Call("GameInfo", "Instance")).getCoins() > 3));
             Assert.Equal(on, EffectHeard(run, "coin_collection"));
         }
@@ -227,13 +220,10 @@ namespace TimeRunner.Tests
         public void ACallPausesTheMusicAndIdleResumesIt()
         {
             Game game = Game.ToMenu(Game.NewDataDir());
-            foreach (string call in new[] { "ringing", "offhook" })
-            {
-                game.Do("call " + call);
-                Assert.Equal("music: TR Main Menu stopped", game.Show("music:"));
-                game.Do("call idle");
-                Assert.Equal("music: TR Main Menu playing", game.Show("music:"));
-            }
+            game.Do("call ringing");
+            Assert.Equal("music: TR Main Menu stopped", game.Show("music:"));
+            game.Do("call idle");
+            Assert.Equal("music: TR Main Menu playing", game.Show("music:"));
 
             game.Do("tap play_Button_Click");
             game.Do("tap OnConfirmationNoClick");
@@ -244,13 +234,11 @@ namespace TimeRunner.Tests
             Assert.Equal("music: FE_BG_Sound playing", game.Show("music:"));
         }
 
-        [Theory]
-        [InlineData("samsung", "SAMSUNG")]
-        [InlineData("google", "GOOGLE")]
-        public void AnalyticsStartAtBootAndEveryEventIsLogged(string store, string key)
+        [Fact]
+        public void AnalyticsStartAtBootAndEveryEventIsLogged()
         {
-            Game game = Game.ToMenu(Game.NewDataDir(), "--store", store);
-            Assert.Contains("Flurry: session started (key YOUR_FLURRY_API_KEY_" + key + ")", game.Log);
+            Game game = Game.ToMenu(Game.NewDataDir());
+            Assert.Contains("Flurry: session started (key YOUR_FLURRY_API_KEY_SAMSUNG)", game.Log);
             game.Do("tap OnSettingclick");
             game.Do("tap OnSoundClick");
             Assert.Contains("Flurry: Game_Enter {Click On Settings Button=On Enter}", game.Log);

@@ -112,13 +112,7 @@ namespace TimeRunner.Tests
             Assert.Equal(1, (int)saved.getSelectedCharacter());
             Assert.Equal(500, (int)saved.getTotalCoins());
 
-            Game again = Game.Launch(data);
-            Assert.True(again.WaitFor(() => again.Show("buttons:").Contains("play_Button_Click"), 15));
-            again.Do("tap OnOKClick");
-            again.Do("tap play_Button_Click");
-            again.Do("tap OnConfirmationNoClick");
-            Assert.True(again.WaitFor(() => again.Show("buttons:").Contains("OnObjectiveContinue"), 10));
-            again.Do("tap OnObjectiveContinue");
+            Game again = Pilot.StartRun(data);
             Assert.True(Pilot.RunUntil(again, (piece, along) => (int)again.Get("DataManager", "instance").getDistance() > 50));
             Assert.StartsWith("LadyScientist", (string)again.Get("PlayerAnimation", "instance").name);
         }
@@ -192,13 +186,7 @@ namespace TimeRunner.Tests
             Assert.Equal(new[] { "8 s", "8 s", "8 s", "8 s", "8 s", "25 s" }, Texts(game, "m_durationText"));
 
             // The next launch's run: into the lane of each power-up met until one is taken.
-            Game run = Game.Launch(data, "--seed", "1");
-            Assert.True(run.WaitFor(() => run.Show("buttons:").Contains("play_Button_Click"), 15));
-            run.Do("tap OnOKClick");
-            run.Do("tap play_Button_Click");
-            run.Do("tap OnConfirmationNoClick");
-            Assert.True(run.WaitFor(() => run.Show("buttons:").Contains("OnObjectiveContinue"), 10));
-            run.Do("tap OnObjectiveContinue");
+            Game run = Pilot.StartRun(data, "--seed", "1");
             dynamic powers = run.Get("PowerUpController", "instance");
             Assert.True(Pilot.RunUntil(run, (piece, along) =>
             {
