@@ -16,11 +16,6 @@ namespace com.plugin.samsungiap
         /// <summary>Item ids of every purchase asked for, oldest first.</summary>
         public static readonly List<string> Requests = new List<string>();
 
-        /// <summary>The plug-in keeps the activity for its payment screen, which cannot open here.</summary>
-        public void init(android.app.Activity activity)
-        {
-        }
-
         public void purchaseItem(string itemId)
         {
             Requests.Add(itemId);

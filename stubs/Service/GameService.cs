@@ -55,16 +55,6 @@ public static class GameService
         }
     }
 
-    public static void Stop()
-    {
-        lock (sync)
-        {
-            listener?.Close();
-            listener = null;
-            BaseUrl = null;
-        }
-    }
-
     static void Serve(HttpListenerContext context)
     {
         try

@@ -39,9 +39,7 @@ namespace UnityEngine
 
         public static NetworkReachability internetReachability => Engine.Reachability;
         public static RuntimePlatform platform => Engine.Platform;
-        public static bool isEditor => false;
         public static int loadedLevel => s_Level;
-        public static string loadedLevelName => s_Level >= 0 ? Engine.Scenes[s_Level].Key : "";
         public static void LoadLevel(int index) => RequestSwitch(index, null);
         public static void LoadLevel(string name) => RequestSwitch(IndexOf(name), null);
 

@@ -18,8 +18,6 @@ namespace UnityEngine
         [SerializeField] AudioClip m_Clip;
         [SerializeField] bool m_Loop;
         [SerializeField] float m_Volume = 1f;
-        [SerializeField] bool m_Mute;
-        [SerializeField] float m_Pitch = 1f;
         bool m_Playing;
         bool m_Paused;
         float m_Time;
@@ -27,8 +25,6 @@ namespace UnityEngine
         public AudioClip clip { get => m_Clip; set => m_Clip = value; }
         public bool loop { get => m_Loop; set => m_Loop = value; }
         public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
-        public bool mute { get => m_Mute; set => m_Mute = value; }
-        public float pitch { get => m_Pitch; set => m_Pitch = value; }
         public float time { get => m_Time; set => m_Time = value; }
         public bool isPlaying => m_Playing && !m_Paused;
 
@@ -57,10 +53,6 @@ namespace UnityEngine
             m_Playing = false;
             m_Paused = false;
             m_Time = 0f;
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-        {
         }
 
         internal override void EngineDisable() => Stop();
@@ -116,7 +108,6 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public bool enabled { get; set; }
         public float weight { get; set; }
-        public float normalizedTime { get => length > 0f ? time / length : 0f; set => time = value * length; }
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -187,8 +178,6 @@ namespace UnityEngine
                 AddState(clip, newName);
             }
         }
-
-        public int GetClipCount() => States.Count;
 
         public bool isPlaying
         {
@@ -288,12 +277,10 @@ namespace UnityEngine
         [SerializeField] bool m_Enabled = true;
         [SerializeField] Material[] m_Materials = new Material[0];
         [SerializeField] bool m_ReceiveShadows = true;
-        [SerializeField] bool m_CastShadows = true;
         bool m_Instanced;
 
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
         public bool receiveShadows { get => m_ReceiveShadows; set => m_ReceiveShadows = value; }
-        public bool castShadows { get => m_CastShadows; set => m_CastShadows = value; }
 
         public Material sharedMaterial
         {
@@ -381,14 +368,8 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Color color { get; set; }
         public Texture mainTexture { get; set; }
-        public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
-        public Vector2 mainTextureScale { get => GetTextureScale("_MainTex"); set => SetTextureScale("_MainTex", value); }
         public void SetTextureOffset(string propertyName, Vector2 offset) => m_Offsets[propertyName] = offset;
         public void SetTextureScale(string propertyName, Vector2 scale) => m_Scales[propertyName] = scale;
-        public Vector2 GetTextureOffset(string propertyName) =>
-            m_Offsets.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.zero;
-        public Vector2 GetTextureScale(string propertyName) =>
-            m_Scales.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.one;
     }
 
     public class Shader : Object
@@ -433,22 +414,17 @@ namespace UnityEngine
         public override int height => m_Height;
 
         public void SetPixel(int x, int y, Color color) { }
-        public void SetPixels(Color[] colors) { }
         public void Apply() { }
     }
 
     public class Camera : Behaviour
     {
         [SerializeField] float m_FieldOfView = 60f;
-        [SerializeField] float m_Near = 0.3f;
         [SerializeField] float m_Far = 1000f;
-        [SerializeField] Color m_Background = new Color(0.19f, 0.3f, 0.47f, 0f);
         [SerializeField] float m_Depth;
 
         public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
-        public float nearClipPlane { get => m_Near; set => m_Near = value; }
         public float farClipPlane { get => m_Far; set => m_Far = value; }
-        public Color backgroundColor { get => m_Background; set => m_Background = value; }
         public float depth { get => m_Depth; set => m_Depth = value; }
 
         // The first enabled camera of an active object tagged "MainCamera".

@@ -25,7 +25,6 @@ namespace UnityEngine
         public string name { get => GetName(); set => SetName(value); }
         internal virtual string GetName() => m_Name ?? "";
         internal virtual void SetName(string value) => m_Name = value;
-        public int GetInstanceID() => m_InstanceID;
 
         // A copy of this object with a fresh instance id (for Instantiate of plain assets).
         internal virtual Object CloneShallow()
@@ -58,7 +57,6 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().FullName + ")";
         public static void Destroy(Object obj, float t = 0f) => Lifecycle.Destroy(obj, t);
         public static void DestroyObject(Object obj, float t = 0f) => Lifecycle.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Lifecycle.DestroyNow(obj);
         public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, null);
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

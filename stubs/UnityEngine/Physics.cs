@@ -105,7 +105,6 @@ namespace UnityEngine
 
         public bool useGravity { get => m_UseGravity; set => m_UseGravity = value; }
         public bool isKinematic { get => m_IsKinematic; set => m_IsKinematic = value; }
-        public Vector3 velocity { get; set; }
     }
 
     public struct RaycastHit
@@ -128,11 +127,6 @@ namespace UnityEngine
         public static int NameToLayer(string layerName)
         {
             return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(Engine.LayerNames, layerName);
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < Engine.LayerNames.Length ? Engine.LayerNames[layer] ?? "" : "";
         }
     }
 

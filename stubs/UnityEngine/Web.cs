@@ -255,11 +255,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetBytes(sb.ToString());
             }
         }
-
-        public Dictionary<string, string> headers
-        {
-            get => new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
-        }
     }
 
     public class AssetBundle : Object

@@ -74,7 +74,6 @@ public class tk2dSprite : tk2dBaseSprite
 /// <summary>A sprite shown only inside a rectangle of its own area (0..1 on each axis).</summary>
 public class tk2dClippedSprite : tk2dBaseSprite
 {
-    public Vector2 clipBottomLeft = new Vector2(0f, 0f);
     public Vector2 clipTopRight = new Vector2(1f, 1f);
 }
 
