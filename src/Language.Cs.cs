@@ -140,5 +140,6 @@ public class Language : MonoBehaviour
 
 		}break;
 		}
+		GameInfo.Instance().saveData();
     }
 }

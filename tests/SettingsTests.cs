@@ -98,7 +98,7 @@ namespace TimeRunner.Tests
         }
 
         [Fact]
-        public void EachLanguageButtonSetsItsNumberAndFontsAndTheNextSaveKeepsIt()
+        public void EachLanguageButtonSetsItsNumberAndFontsAndIsSavedAtOnce()
         {
             string data = Game.NewDataDir();
             Game game = Game.ToMenu(data);
@@ -113,8 +113,6 @@ namespace TimeRunner.Tests
                     Assert.Equal("Font_" + buttons[i], (string)mesh.font.name);
             }
             game.Do("tap German");
-            game.Do("tap OnMenuClick");
-            game.Do("tap play_Button_Click");                         // Play saves
 
             Game again = Game.ToMenu(data);
             Assert.Equal(2, (int)((dynamic)again.Call("GameInfo", "Instance")).getLanguage());
