@@ -127,8 +127,6 @@ public class Achievements : MonoBehaviour
 				}
 			}
 
-			// The checks for achievements 5 and 6 sit inside this block, so they run only while
-			// achievement 4 is still locked in the current era.
 			if(!GameInfo.Instance().isAchievementUnlocked(GameInfo.Instance().getEra(), 4))
 			{
 				if(GameInfo.Instance().getAchivementCoins() > 5000)
@@ -154,6 +152,7 @@ public class Achievements : MonoBehaviour
 					}
 					FlurryManager.Instance().FlurryLogEventWithParams(FlurryManager.EVENT_ACHIEVEMENTS, GameInfo.Instance().getEra() + " " + FlurryManager.ACHIEVEMENTS_PARAMETER, "Collect 5000 coins in a run");
 				}
+			}
 
 				if(!GameInfo.Instance().isAchievementUnlocked(GameInfo.Instance().getEra(), 5))
 				{
@@ -209,7 +208,6 @@ public class Achievements : MonoBehaviour
 						FlurryManager.Instance().FlurryLogEventWithParams(FlurryManager.EVENT_ACHIEVEMENTS, GameInfo.Instance().getEra() + " " + FlurryManager.ACHIEVEMENTS_PARAMETER, "Run for 20000m in a run");
 					}
 				}
-			}
 		}
 	}
 

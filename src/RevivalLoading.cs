@@ -92,6 +92,7 @@ public class RevivalLoading : MonoBehaviour {
 			CameraMovement.instance.changeCameraFocal(0);
 			Revival.instance.ChangeGamePlayState(Revival.GamePlayState.E_GodMode);
 			Revival.instance.AnimFlag = true;
+			Achievements.Instance().m_playerRevived = true;
 
 			// With the tutorial on, no gems are taken and the revival count does not grow, so the
 			// price stays the same.
@@ -185,6 +186,7 @@ public class RevivalLoading : MonoBehaviour {
 			CameraMovement.instance.changeCameraFocal(0);
 			Revival.instance.ChangeGamePlayState(Revival.GamePlayState.E_GodMode);
 			Revival.instance.AnimFlag = true;
+			Achievements.Instance().m_playerRevived = true;
 			GameInfo.Instance().setCountForRevival(GameInfo.Instance().getCountForRevival() + 1);
 			GUIStateManager.instance.PopUpState = GUIStateManager.E_POPUP_STATE.E_NONE;
 			Revival.instance.ChangeGamePlayState( Revival.GamePlayState.E_Transition);

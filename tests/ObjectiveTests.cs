@@ -78,5 +78,30 @@ namespace TimeRunner.Tests
                     count++;
             Assert.Equal(1, count);
         }
+
+        [Fact]
+        public void ARevivedRunEarnsNoNoReviveAchievementAndTheDistanceOnesStillCountAfterTheCoinOne()
+        {
+            Game game = Pilot.StartRun();
+            Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_REVIVAL"), 60));
+            game.Do("tap diamondClick");
+            Assert.True(game.WaitFor(() => game.Show("buttons:").Contains("PauseGame"), 10));
+            game.Do("tap PauseGame");
+            dynamic era = game.Info.getEra();
+            game.Info.setAchivementCoins(501);
+            game.Do("wait 0.2");
+            Assert.False((bool)game.Info.isAchievementUnlocked(era, 3));
+
+            game.Info.setAchivementCoins(5001);
+            game.Do("wait 0.2");
+            Assert.True((bool)game.Info.isAchievementUnlocked(era, 4));
+            game.Info.setAchivementCoins(0);
+            game.Get("DataManager", "instance").setAchievementDistance(20001);
+            game.Do("wait 0.2");
+            string reports = string.Join(" ", game.Get("GooglePlayGames.PlayGamesPlatform", "ReportedProgress"));
+            Assert.Contains("FUTURISTIC_NO_COIN_3000", reports);
+            Assert.Contains("FUTURISTIC_RUN_20000", reports);
+            Assert.DoesNotContain("NO_REVIVE", reports);
+        }
     }
 }
