@@ -131,6 +131,7 @@ public class Multiplayer : RealTimeMultiplayerListener
 			mOpponentDistance = 0;
 			mMyCoins = 0;
 			mOpponentCoins = 0;
+			mScoreDifference = 0;
 			mMyHealth = 1;
 			mOpponentHealth = 1;
 			// Set true so the opponent's health display refreshes for the new match.

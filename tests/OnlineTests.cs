@@ -162,6 +162,7 @@ namespace TimeRunner.Tests
             Assert.True(Screen(game, "E_MUTLIPLAYER  popup: E_WAITINGFORPLAYER"));
             Join(game);
             Assert.Equal("0", game.Text("m_OppScore"));
+            Assert.Equal(0, (int)Match(game).mScoreDifference);
             Assert.True(Pilot.RunUntil(game, (piece, along) => Metres(game) > 10, 30));
             Assert.Equal("E_Playing", Match(game).e_GameState.ToString());
         }
