@@ -118,6 +118,10 @@ namespace Host
                         : words[1] == "offhook" ? "EXTRA_STATE_OFFHOOK" : "EXTRA_STATE_IDLE");
                     Engine.Frame();
                     break;
+                case "focus":
+                    Engine.Focus(words[1] != "off");
+                    Engine.Frame();
+                    break;
                 case "opponent":
                     Opponent(words);
                     Engine.Frame();

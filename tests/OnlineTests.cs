@@ -237,6 +237,32 @@ namespace TimeRunner.Tests
         }
 
         [Fact]
+        public void AnInviteOrAnInboxAcceptSetsUpItsRoomAndLosingFocusMidMatchEndsIt()
+        {
+            Game game = Game.ToMenu();
+            game.Do("opponent invite");
+            game.Do("wait 4");
+            game.Do("tap Multiplayer_Click");
+            foreach (string how in new[] { "InviteFriends", "Inbox" })
+            {
+                game.Do("tap " + how);
+                game.Do("wait 0.2");
+                Assert.Equal("E_SettingUp", Match(game).e_GameState.ToString());
+                Assert.Contains("Flurry: Multiplayer {Game Played=By " + (how == "Inbox" ? "Accepting" : "Sending") + " Invitation}", game.Log);
+                if (how == "InviteFriends")
+                {
+                    game.Do("tap OnCancelClick");
+                    game.Do("tap OnCancelClick");
+                }
+            }
+            Join(game);
+            game.Do("wait 1");
+            game.Do("focus off");
+            Assert.Contains("popup: E_ERROR", game.Show("screen:"));
+            Assert.Equal("Error In Connection", game.Text("m_ReturnText"));
+        }
+
+        [Fact]
         public void TheSplashSignInPaysNothingAndUploadsTheGoogleProfile()
         {
             Game game = Game.ToMenu();

@@ -17,6 +17,8 @@ namespace GooglePlayGames.BasicApi.Multiplayer
         void OnPeersConnected(string[] participantIds);
         void OnPeersDisconnected(string[] participantIds);
         void OnRealTimeMessageReceived(bool isReliable, string senderId, byte[] data);
+        void OnSelectOpponentsResult();
+        void OnInvitationInboxResult();
     }
 
     public class Player
@@ -98,13 +100,17 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             OpenRoom(l, "quick game");
         }
 
+        /// <summary>The player picks the opponent on the invitation screen: its result, then the room.</summary>
         public void CreateWithInvitationScreen(uint minOpponents, uint maxOpponents, uint variant, RealTimeMultiplayerListener l)
         {
+            Engine.Post(() => l.OnSelectOpponentsResult());
             OpenRoom(l, "invitation screen");
         }
 
+        /// <summary>The player accepts an invitation in the inbox: its result, then the room.</summary>
         public void AcceptFromInbox(RealTimeMultiplayerListener l)
         {
+            Engine.Post(() => l.OnInvitationInboxResult());
             OpenRoom(l, "inbox");
         }
 

@@ -76,6 +76,14 @@ namespace UnityEngine
             }
         }
 
+        // The app goes to the background (false) or comes back (true): OnApplicationPause(true)
+        // then OnApplicationFocus(false), or OnApplicationFocus(true) then OnApplicationPause(false).
+        public static void Focus(bool focus)
+        {
+            CallAll(focus ? "OnApplicationFocus" : "OnApplicationPause", true);
+            CallAll(focus ? "OnApplicationPause" : "OnApplicationFocus", false);
+        }
+
         public static void Touch(params Touch[] touches) => s_NextTouches = touches ?? new Touch[0];
         public static void Key(KeyCode key) => s_NextKeys.Add(key);
 
@@ -148,13 +156,13 @@ namespace UnityEngine
         }
 
         // Update, LateUpdate...: started, enabled scripts of active objects, in creation order.
-        static void CallAll(string message)
+        static void CallAll(string message, object arg = null)
         {
             foreach (MonoBehaviour mb in Lifecycle.Behaviours.ToArray())
             {
                 if (mb.m_Started && mb.IsActiveAndEnabled && Messages.Has(mb, message))
                 {
-                    Messages.Send(mb, message);
+                    Messages.Send(mb, message, arg);
                 }
             }
         }
