@@ -162,6 +162,7 @@ namespace TimeRunner.Tests
             Assert.True(Screen(game, "E_MUTLIPLAYER  popup: E_WAITINGFORPLAYER"));
             Join(game);
             Assert.Equal("0", game.Text("m_OppScore"));
+            Assert.Equal(0, (int)Match(game).mScoreDifference);
             Assert.True(Pilot.RunUntil(game, (piece, along) => Metres(game) > 10, 30));
             Assert.Equal("E_Playing", Match(game).e_GameState.ToString());
         }
@@ -233,6 +234,32 @@ namespace TimeRunner.Tests
             Assert.True(game.WaitFor(() => game.Show("screen:").Contains("popup: E_WAITINGFORPLAYER"), 2));
             game.Do("opponent join");
             Assert.True(Screen(game, "E_MULTIPLAYERHUD"));
+        }
+
+        [Fact]
+        public void AnInviteOrAnInboxAcceptSetsUpItsRoomAndLosingFocusMidMatchEndsIt()
+        {
+            Game game = Game.ToMenu();
+            game.Do("opponent invite");
+            game.Do("wait 4");
+            game.Do("tap Multiplayer_Click");
+            foreach (string how in new[] { "InviteFriends", "Inbox" })
+            {
+                game.Do("tap " + how);
+                game.Do("wait 0.2");
+                Assert.Equal("E_SettingUp", Match(game).e_GameState.ToString());
+                Assert.Contains("Flurry: Multiplayer {Game Played=By " + (how == "Inbox" ? "Accepting" : "Sending") + " Invitation}", game.Log);
+                if (how == "InviteFriends")
+                {
+                    game.Do("tap OnCancelClick");
+                    game.Do("tap OnCancelClick");
+                }
+            }
+            Join(game);
+            game.Do("wait 1");
+            game.Do("focus off");
+            Assert.Contains("popup: E_ERROR", game.Show("screen:"));
+            Assert.Equal("Error In Connection", game.Text("m_ReturnText"));
         }
 
         [Fact]
