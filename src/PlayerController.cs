@@ -47,8 +47,10 @@ public class PlayerController : MonoBehaviour
 	float m_groundY;
 	float m_partialMetre;
 	bool m_rewinding;
+	float m_rewoundTo;
 	List<Vector3> m_trail = new List<Vector3>();
 	List<float> m_trailYaw = new List<float>();
+	List<float> m_trailMetres = new List<float>();
 	float m_speedFactor = 1f;
 	float m_stumbleFactor = 1f;
 	int m_platformLayer;
@@ -88,6 +90,11 @@ public class PlayerController : MonoBehaviour
 		{
 			m_rewinding = false;
 			m_lineOrigin = position;
+			// The distance goes back to what it was where the rewind stopped, so it matches where
+			// the player stands.
+			DataManager.instance.setDistance(0);
+			m_partialMetre = m_rewoundTo;
+			countMetres(speed * dt);
 		}
 		position += transform.forward * speed * dt;
 
@@ -98,10 +105,12 @@ public class PlayerController : MonoBehaviour
 		position += transform.right * (lateral - Vector3.Dot(position - m_lineOrigin, transform.right));
 		m_trail.Add(position - transform.right * lateral);
 		m_trailYaw.Add(transform.eulerAngles.y);
+		m_trailMetres.Add(DataManager.instance.getDistance() + m_partialMetre);
 		if(m_trail.Count > trailLength)
 		{
 			m_trail.RemoveAt(0);
 			m_trailYaw.RemoveAt(0);
+			m_trailMetres.RemoveAt(0);
 		}
 
 		transform.position = position;
@@ -158,8 +167,10 @@ public class PlayerController : MonoBehaviour
 			metres -= gap;
 			if(metres >= 0)
 			{
+				m_rewoundTo = m_trailMetres[m_trailMetres.Count - 1];
 				m_trail.RemoveAt(m_trail.Count - 1);
 				m_trailYaw.RemoveAt(m_trailYaw.Count - 1);
+				m_trailMetres.RemoveAt(m_trailMetres.Count - 1);
 			}
 		}
 		transform.position = position;
@@ -209,6 +220,7 @@ public class PlayerController : MonoBehaviour
 			m_partialMetre = 0;
 			m_trail.Clear();
 			m_trailYaw.Clear();
+			m_trailMetres.Clear();
 		}
 		else if(platformObject != null && (platformObject.leftTurn || platformObject.rightTurn) && !TurnTrigger.hasTurned)
 		{

@@ -126,5 +126,18 @@ namespace TimeRunner.Tests
             Assert.True(game.WaitFor(() => !Pilot.Dead(game) && game.Show("run:").Contains("state E_Play"), 20));
             Assert.Equal(0, (int)((dynamic)game.Call("GameInfo", "Instance")).getCountForRevival());
         }
+
+        [Fact]
+        public void AfterTheTutorialRewindADeathAtTheSameSpotShowsTheSameDistance()
+        {
+            Game game = Game.ToMenu();
+            game.Do("tap play_Button_Click");
+            game.Do("tap OnConfirmationYesClick");                     // no swipe at the first step
+            Assert.True(game.WaitFor(() => Pilot.Dead(game), 30));
+            string metres = game.Text("m_distanceTextMesh");
+            Assert.True(game.WaitFor(() => !Pilot.Dead(game) && game.Show("run:").Contains("state E_Play"), 20));
+            Assert.True(game.WaitFor(() => Pilot.Dead(game), 30));
+            Assert.Equal(metres, game.Text("m_distanceTextMesh"));
+        }
     }
 }
