@@ -113,7 +113,8 @@ namespace Host
             controller.m_coinMagnet = Kit.Obj("CoinMagnet", player, false);
             controller.m_coinMagnet.layer = 12;
             Kit.Box(controller.m_coinMagnet, new Vector3(0, 1, 4), new Vector3(9, 4, 14), true);
-            GameObject behind = Kit.Obj("BehindScientist", player);
+            // Named without "Scientist": the game's gates take any collider so named for the runner.
+            GameObject behind = Kit.Obj("BehindPlayer", player);
             behind.layer = 13;
             Kit.Box(behind, Vector3.zero, new Vector3(9, 4, 1), true).transform.localPosition = new Vector3(0, 1, -8);
             controller.m_powerEffects = new GameObject[5];

@@ -58,7 +58,7 @@ namespace TimeRunner.Tests
         {
             string data = Game.NewDataDir();
             File.Copy(Path.Combine(System.AppContext.BaseDirectory, "Bundles", "RE.unity3d"), Path.Combine(data, "RE.unity3d"));
-            Game game = Game.Launch(data);
+            Game game = Game.Launch(data, "--debug");
             game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MAINMENU"), 15);
             game.Info.setAssetBundleStatus((dynamic)System.Enum.Parse(game.Type("SectionManager+E_Era"), "E_ROMAN_ERA"), 1);
             game.Do("tap OnOKClick");
@@ -71,6 +71,8 @@ namespace TimeRunner.Tests
             Assert.Equal("E_ROMAN_ERA", game.Info.getEra().ToString());
             Assert.Equal(2f, (float)game.Get("InfiniteObjectGenerator", "instance").slotDistance);
             Assert.Contains("music: RE_BG_Sound playing", game.Do("show"));
+            foreach (string gate in new[] { "Entry_Start", "Entry_End", "Exit_Start", "Exit_End" })   // each gate passes the runner once
+                Assert.Single(game.Log, line => line.StartsWith("Portal Collider : ") && line.Contains("Scientist") && line.Contains(gate + "_Portal"));
         }
 
         [Fact]
