@@ -41,8 +41,8 @@ public class GameManager : MonoBehaviour
 
 	void Update()
 	{
-		// The device's back key asks before leaving the game.
-		if(Input.GetKeyDown(KeyCode.Escape) && GUIStateManager.instance.PopUpState == GUIStateManager.E_POPUP_STATE.E_NONE)
+		// The device's back key asks before leaving the game, except in a running game.
+		if(Input.GetKeyDown(KeyCode.Escape) && (!m_gameActive || m_gamePaused) && GUIStateManager.instance.PopUpState == GUIStateManager.E_POPUP_STATE.E_NONE)
 		{
 			GUIStateManager.instance.PopUpState = GUIStateManager.E_POPUP_STATE.E_EXIT;
 		}

@@ -192,6 +192,20 @@ namespace TimeRunner.Tests
         }
 
         [Fact]
+        public void TheBackKeyMidRunAsksNothingAndTheRunGoesOn()
+        {
+            Game game = Pilot.StartRun();
+            game.Do("wait 0.25");
+            dynamic data = game.Get("DataManager", "instance");
+            int metres = (int)data.getDistance();
+            game.Do("key back");
+            game.Do("wait 0.5");
+            Assert.Equal("screen: E_INGAME_HUD  popup: E_NONE", game.Show("screen:"));
+            Assert.False(Pilot.Dead(game));
+            Assert.True((int)data.getDistance() > metres);
+        }
+
+        [Fact]
         public void TheGalaxyGiftIsGivenOnceOnAListedDevice()
         {
             string data = Game.NewDataDir();
