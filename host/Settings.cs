@@ -20,6 +20,7 @@ namespace Host
     /// --new-era             the build announces a newly added era (AssetBundleManager.m_lastEraAdded)
     /// --bundles DIR         the folder the era bundles are downloaded from (default host's Bundles)
     /// --download-rate KB    the era bundles come from a server on 127.0.0.1 at KB kilobytes a second
+    /// --movie SECONDS       the cutscene movie plays SECONDS before it ends or is tapped away (default 0)
     /// --coin-offer P, --diamond-offer P       a running store discount of P percent (10, 20, 30, 50)
     /// --special-offer ID,CATEGORY,COUNT,COST,SECONDS   a running special offer
     /// </summary>
@@ -70,6 +71,7 @@ namespace Host
                     case "--new-era": NewEra = true; break;
                     case "--bundles": BundleDir = Path.GetFullPath(value); i++; break;
                     case "--download-rate": DownloadRate = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); i++; break;
+                    case "--movie": Engine.MovieSeconds = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); i++; break;
                     case "--coin-offer": CoinOffer = (IAPHandler.OfferPercent)int.Parse(value); i++; break;
                     case "--diamond-offer": DiamondOffer = (IAPHandler.OfferPercent)int.Parse(value); i++; break;
                     case "--special-offer":

@@ -20,6 +20,7 @@ namespace UnityEngine
         public static string[] LayerNames = NewLayerNames();
         public static bool QuitRequested { get; internal set; }
         public static int FrameRate = 30;
+        public static float MovieSeconds;
 
         // While true, new objects are assets (prefabs): outside the scene, no lifecycle calls.
         public static bool CreatingAssets;
@@ -184,6 +185,7 @@ namespace UnityEngine
         static float s_Delta;
         static float s_Unscaled;
         static int s_Frames;
+        static double s_Held;
 
         public static float timeScale { get; set; } = 1f;
 
@@ -197,8 +199,13 @@ namespace UnityEngine
         public static float realtimeSinceStartup => (float)s_Real;
         public static int frameCount => s_Frames;
 
+        // The player was held (a full-screen movie) while the time ran: the next frame's step has it.
+        internal static void Hold(double seconds) => s_Held += seconds;
+
         internal static void Advance(double step)
         {
+            step += s_Held;
+            s_Held = 0;
             s_Frames++;
             s_Unscaled = (float)step;
             s_Delta = (float)(step * timeScale);

@@ -54,6 +54,8 @@ namespace UnityEngine
             FullScreenMovieScalingMode scalingMode)
         {
             Engine.Out.WriteLine("Movie: " + path);
+            // The movie holds the game until it ends or is tapped away.
+            Time.Hold(Engine.MovieSeconds);
             return true;
         }
     }
