@@ -76,10 +76,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
         static RealTimeMultiplayerClient Current { get { return PlayGamesPlatform.Instance.RealTime; } }
 
-        /// <summary>True while a room is being set up or is connected.</summary>
-        public static bool InRoom { get { return Current.room != RoomState.None; } }
-        public static bool OpponentConnected { get { return Current.room == RoomState.Connected && Current.opponentIn; } }
-
         void Tell(Action<RealTimeMultiplayerListener> call)
         {
             RealTimeMultiplayerListener to = listener;

@@ -188,23 +188,17 @@ namespace UnityEngine
     public static class Time
     {
         internal static double s_Time;
-        static double s_Real;
         static double s_LevelStart;
         static float s_Delta;
-        static float s_Unscaled;
         static int s_Frames;
         static double s_Held;
 
         public static float timeScale { get; set; } = 1f;
 
         public static float deltaTime => s_Delta;
-        public static float unscaledDeltaTime => s_Unscaled;
         public static float time => (float)s_Time;
         public static float fixedTime => (float)s_Time;
-        // FixedUpdate runs once a frame here, so its step is the frame's.
-        public static float fixedDeltaTime => s_Delta;
         public static float timeSinceLevelLoad => (float)(s_Time - s_LevelStart);
-        public static float realtimeSinceStartup => (float)s_Real;
         public static int frameCount => s_Frames;
 
         // The player was held (a full-screen movie) while the time ran: the next frame's step has it.
@@ -215,10 +209,8 @@ namespace UnityEngine
             step += s_Held;
             s_Held = 0;
             s_Frames++;
-            s_Unscaled = (float)step;
             s_Delta = (float)(step * timeScale);
             s_Time += step * timeScale;
-            s_Real += step;
         }
 
         internal static void LevelLoaded() => s_LevelStart = s_Time;
@@ -266,24 +258,18 @@ namespace UnityEngine
     {
         static Touch[] s_Touches = new Touch[0];
         static readonly List<KeyCode> s_Keys = new List<KeyCode>();
-        static readonly List<KeyCode> s_KeysUp = new List<KeyCode>();
 
         public static int touchCount => s_Touches.Length;
         public static Touch[] touches => (Touch[])s_Touches.Clone();
         public static Vector3 acceleration => Engine.Acceleration;
-        public static Vector3 mousePosition => Vector3.zero;
         public static Touch GetTouch(int index) => s_Touches[index];
 
-        // A key typed by the host is down (and held) for one frame, and up the frame after.
+        // A key typed by the host is down for one frame.
         public static bool GetKeyDown(KeyCode key) => s_Keys.Contains(key);
-        public static bool GetKey(KeyCode key) => s_Keys.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => s_KeysUp.Contains(key);
 
         internal static void NextFrame(Touch[] touches, List<KeyCode> keys)
         {
             s_Touches = touches;
-            s_KeysUp.Clear();
-            s_KeysUp.AddRange(s_Keys);
             s_Keys.Clear();
             s_Keys.AddRange(keys);
         }

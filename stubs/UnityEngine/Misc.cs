@@ -21,7 +21,6 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceModel => Engine.DeviceModel;
-        public static string deviceUniqueIdentifier => "0000000000000000000000000000000000000000";
     }
 
     public static class Debug
