@@ -329,6 +329,13 @@ namespace TimeRunner.Tests
             game.Do("tap MenuTimerClick");
             Assert.StartsWith("screen: E_MAINMENU  popup: E_SPECIAL_OFFER", Popup(game));
 
+            // Its store, then back to the menu: the timer is there again.
+            game.Do("tap CheckShopForOffer");
+            Assert.StartsWith("screen: E_DIAMONDS", Popup(game));
+            game.Do("tap OnMainMenuClick");
+            Assert.True(game.WaitFor(() => Popup(game).StartsWith("screen: E_MAINMENU  popup: E_NONE"), 10));
+            game.Do("wait 1");
+            game.Do("tap MenuTimerClick");
             game.Do("tap SpecialOfferClick");
             game.Do("wait 0.1");
             Assert.StartsWith("screen: E_MAINMENU  popup: E_PURCHASEFAILED", Popup(game));
@@ -341,22 +348,6 @@ namespace TimeRunner.Tests
             Assert.StartsWith("screen: E_MAINMENU  popup: E_PURCHASESUCCESS", Popup(game));
             Assert.Equal(360, (int)game.Info.getDiamond());
             Assert.Equal("tr_special_diamonds", ((List<string>)game.Get("com.plugin.samsungiap.SamsungIAP", "Requests"))[1]);
-        }
-
-        [Fact]
-        public void ASpecialOfferTurnedDownWaitsOnTheMenuTimerAfterAStoreVisit()
-        {
-            Game game = Game.ToMenu(Game.NewDataDir(), "--special-offer", "7,Diamonds,50,1.99,3600");
-            Assert.True(game.WaitFor(() => Popup(game).Contains("popup: E_SPECIAL_OFFER"), 2));
-            game.Do("tap SpecialOfferDenyClick");
-            game.Do("tap MenuTimerClick");
-            game.Do("tap CheckShopForOffer");
-            Assert.StartsWith("screen: E_DIAMONDS", Popup(game));
-            game.Do("tap OnMainMenuClick");
-            Assert.True(game.WaitFor(() => Popup(game).StartsWith("screen: E_MAINMENU  popup: E_NONE"), 10));
-            game.Do("wait 1");
-            game.Do("tap MenuTimerClick");
-            Assert.StartsWith("screen: E_MAINMENU  popup: E_SPECIAL_OFFER", Popup(game));
         }
 
         [Fact]

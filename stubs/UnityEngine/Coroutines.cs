@@ -234,15 +234,6 @@ namespace UnityEngine
             }
         }
 
-        internal static bool Has(MonoBehaviour owner, string name)
-        {
-            foreach (Entry e in s_All)
-            {
-                if (!e.Cancelled && ReferenceEquals(e.Owner, owner) && (name == null || e.Name == name)) return true;
-            }
-            return false;
-        }
-
         // Calls the due ones whose object is active (an inactive object's wait until it is active).
         internal static void Run()
         {

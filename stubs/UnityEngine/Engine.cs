@@ -233,14 +233,12 @@ namespace UnityEngine
             this.deltaPosition = deltaPosition;
             this.phase = phase;
             this.fingerId = fingerId;
-            tapCount = 1;
         }
 
         public Vector2 position { get; }
         public Vector2 deltaPosition { get; }
         public TouchPhase phase { get; }
         public int fingerId { get; }
-        public int tapCount { get; }
     }
 
     public enum KeyCode

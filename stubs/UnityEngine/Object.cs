@@ -440,10 +440,5 @@ namespace UnityEngine
         {
             Invokes.Add(this, methodName, time, repeatRate);
         }
-
-        public void CancelInvoke() => Invokes.Cancel(this, null);
-        public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
-        public bool IsInvoking() => Invokes.Has(this, null);
-        public bool IsInvoking(string methodName) => Invokes.Has(this, methodName);
     }
 }
