@@ -173,8 +173,9 @@ namespace Host
         }
 
         /// <summary>
-        /// The multiplayer opponent's device: it joins, sends its running score ("score N") or its
-        /// final result ("final SCORE DISTANCE COINS") in the game's message format, invites, or leaves.
+        /// The multiplayer opponent's device: it joins, sends its running score ("score N"), its health
+        /// ("health H") or its final result ("final SCORE DISTANCE COINS") in the game's message format,
+        /// invites, or leaves.
         /// </summary>
         static void Opponent(string[] words)
         {
@@ -186,6 +187,9 @@ namespace Host
                 case "invite": done = RealTimeMultiplayerClient.InviteArrives(); break;
                 case "score":
                     done = RealTimeMultiplayerClient.OpponentSends(false, new byte[] { (byte)'I' }.Concat(BitConverter.GetBytes(int.Parse(words[2]))).ToArray());
+                    break;
+                case "health":
+                    done = RealTimeMultiplayerClient.OpponentSends(false, new byte[] { (byte)'H' }.Concat(BitConverter.GetBytes(double.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture))).ToArray());
                     break;
                 case "final":
                     byte[] name = Encoding.ASCII.GetBytes("Opponent");

@@ -253,8 +253,8 @@ public class Multiplayer : RealTimeMultiplayerListener
 	}
 
 	/// <summary>
-	/// Health message: 'H' followed by the 8-byte double; the receiver shown here does not read 'H'
-	/// messages.
+	/// Health message: 'H' followed by the 8-byte double; the receiver sets the opponent's health
+	/// from it.
 	/// </summary>
 	public void SendHealth(float myHealth)
 	{
@@ -342,6 +342,11 @@ public class Multiplayer : RealTimeMultiplayerListener
 						SendScore(true);
 					}
 				}
+				else if(message[0] == 'H' && message.Length >= 1 + sizeof(double))
+				{
+					mOpponentHealth = System.BitConverter.ToDouble(message, 1);
+					mIsOpponentHealthGotChanged = true;
+				}
 			}
 		}
 		else if(e_GameState == E_GameState.E_Finished)
@@ -371,8 +376,15 @@ public class Multiplayer : RealTimeMultiplayerListener
 						mOpponentDistance = System.BitConverter.ToInt32(opponentDistBytes, 0);
 						mOpponentCoins = System.BitConverter.ToInt32(opponentCoinsBytes, 0);
 						PlayGamesPlatform.Instance.RealTime.LeaveRoom();
-						// Raised without a null check, unlike in SendScore.
-						OnGameOver();
+						// As in SendScore: with no GameOver subscriber yet, the flag refreshes the screen.
+						if(OnGameOver != null)
+						{
+							OnGameOver();
+						}
+						else
+						{
+							mIsFirstTimeWinner=true;
+						}
 					}
 				}
 			}

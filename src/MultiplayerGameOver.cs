@@ -41,8 +41,13 @@ public class MultiplayerGameOver : MonoBehaviour {
 		m_LeftFramePos = m_LeftFrame.transform.position;
 		m_RightframePos = m_RightFrame.transform.position;
 		
-		// This subscription is never removed, so the static event keeps this object referenced.
+		// Removed in OnDestroy, so the static event does not keep this object referenced.
 		Multiplayer.OnGameOver  += SetVariables;
+	}
+	
+	void OnDestroy()
+	{
+		Multiplayer.OnGameOver -= SetVariables;
 	}
 	
 	void Update()

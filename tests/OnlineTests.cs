@@ -82,8 +82,10 @@ namespace TimeRunner.Tests
             Assert.All(interim, m => Assert.Equal((byte)'I', m[0]));
             Assert.Equal((int)Match(game).mMyScore, System.BitConverter.ToInt32(interim.Last(), 1));
             game.Do("opponent score 40");
+            game.Do("opponent health 0.5");
             game.Do("wait 0.2");
             Assert.Equal("40", game.Text("m_OppScore"));
+            Assert.Equal(0.5, (double)Match(game).mOpponentHealth);
 
             game.Do("opponent final 60 50 10");
             game.Do("wait 0.5");
@@ -120,7 +122,10 @@ namespace TimeRunner.Tests
                 if (dying)
                 {
                     Assert.True(game.WaitFor(() => Pilot.Dead(game), 60));
-                    Assert.True(game.WaitFor(() => game.Show("screen:").StartsWith("screen: E_MULTIPLAYERGAMEOVER"), 4));
+                    // Frame by frame, so that the opponent's answer below comes on the frame after the loss.
+                    for (int frame = 0; frame < 120 && !game.Show("screen:").StartsWith("screen: E_MULTIPLAYERGAMEOVER"); frame++)
+                        game.Do("wait 0.01");
+                    Assert.StartsWith("screen: E_MULTIPLAYERGAMEOVER", game.Show("screen:"));
                 }
                 else
                 {
@@ -149,6 +154,7 @@ namespace TimeRunner.Tests
                 Assert.Equal("120", game.Text("m_OpponentCoins"));
                 Assert.Equal(0, (int)game.Info.MultiplayerWinCount);
                 Assert.Empty(game.Get("GooglePlayGames.PlayGamesPlatform", "ReportedScores"));
+                Assert.DoesNotContain(game.Log, line => line.Contains("Exception"));
             }
         }
 
