@@ -230,6 +230,7 @@ public class AssetBundleManager : MonoBehaviour
 								// A retried update starts again from the Jurassic era, and
 								// downloadUpdate walks forward through every era whose package is
 								// already stored.
+								currentFactor = 0;
 								downloadUpdate(SectionManager.E_Era.E_JURASSIC_ERA);
 							} else {
 								// Before the game objects are active nothing is playable yet, so
@@ -418,9 +419,9 @@ public class AssetBundleManager : MonoBehaviour
 
 		yield return m_www;
 	
-		// The error check here does not test m_www for null first, so an AbortDownload that runs
-		// during the yield leaves m_www null when this line is reached.
-		if (m_www.error != null) {
+		// An AbortDownload that runs during the yield leaves m_www null, which ends here as a
+		// failure too.
+		if (m_www == null || m_www.error != null) {
 			m_www = null;
 			downloadProgressText.gameObject.SetActive (false);
 			if (GUIStateManager.instance.GUIState == GUIStateManager.E_GUI_STATE.E_DOWNLOADERA) {
@@ -511,10 +512,10 @@ public class AssetBundleManager : MonoBehaviour
 		if (Instance().isDebug)
 			MyDebug.Log ("Loaded From Cache : " + Application.persistentDataPath + "/" + assetBundleName[_urlIndex]);
 
-        if (m_www.error != null)
+        if (m_www == null || m_www.error != null)
         {
 			if (Instance().isDebug)
-				MyDebug.Log ("Download Failed : " + m_www.error);
+				MyDebug.Log ("Download Failed : " + (m_www != null ? m_www.error : null));
             m_www = null;
             downloadProgressText.gameObject.SetActive(false);
             if (GUIStateManager.instance.GUIState == GUIStateManager.E_GUI_STATE.E_DOWNLOADERA)
@@ -911,7 +912,7 @@ public class AssetBundleManager : MonoBehaviour
         if (m_www == null || m_www.error != null)
         {
             if (Instance().isDebug)
-					MyDebug.Log ("Download Failed : " + m_www.error);
+					MyDebug.Log ("Download Failed : " + (m_www != null ? m_www.error : null));
             m_www = null;
             downloadProgressText.gameObject.SetActive(false);
 

@@ -38,7 +38,7 @@ public class FBManager : MonoBehaviour
     {
         if (instance == null)
         {
-            instance = new FBManager();
+            instance = new GameObject("FBManager").AddComponent<FBManager>();
         }
         return instance;
     }

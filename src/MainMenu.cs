@@ -355,8 +355,8 @@ public class MainMenu : MonoBehaviour {
 			}
 			else
 			{
-				// Signing in while opening the page grants a one-time login reward. Note that
-				// setTotalCoins sets the total to 5000, it does not add to it.
+				// Signing in while opening the page grants a one-time login reward; setTotalCoins
+				// adds the 5000 to the total.
 				Social.localUser.Authenticate((bool success) =>
 				{
 					if(success)
