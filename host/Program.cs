@@ -93,7 +93,7 @@ namespace Host
                     Tap(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
                     break;
                 case "swipe":
-                    Swipe(words[1]);
+                    Swipe(words[1], words.Length > 2 ? float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture) : 0);
                     break;
                 case "tilt":
                     Engine.Acceleration = new Vector3(words[1] == "left" ? -1 : words[1] == "right" ? 1 : 0, 0, 0);
@@ -158,16 +158,20 @@ namespace Host
             Engine.Frame();
         }
 
-        /// <summary>A finger drawn 300 pixels across the screen over three frames.</summary>
-        static void Swipe(string direction)
+        /// <summary>A finger drawn 300 pixels across the screen over three frames, or moving for the given seconds.</summary>
+        static void Swipe(string direction, float seconds)
         {
             Vector2 start = new Vector2(Screen.width / 2, Screen.height / 2);
             Vector2 move = direction == "left" ? new Vector2(-300, 0) : direction == "right" ? new Vector2(300, 0)
                 : direction == "up" ? new Vector2(0, 300) : new Vector2(0, -300);
             Engine.Touch(new Touch(start, Vector2.zero, TouchPhase.Began));
             Engine.Frame();
-            Engine.Touch(new Touch(start + move, move, TouchPhase.Moved));
-            Engine.Frame();
+            int frames = Math.Max(1, (int)(seconds * Engine.FrameRate));
+            for (int i = 1; i <= frames; i++)
+            {
+                Engine.Touch(new Touch(start + move * i / frames, move / frames, TouchPhase.Moved));
+                Engine.Frame();
+            }
             Engine.Touch(new Touch(start + move, Vector2.zero, TouchPhase.Ended));
             Engine.Frame();
         }

@@ -188,6 +188,7 @@ namespace UnityEngine
     public static class Time
     {
         internal static double s_Time;
+        static double s_Real;
         static double s_LevelStart;
         static float s_Delta;
         static int s_Frames;
@@ -199,15 +200,20 @@ namespace UnityEngine
         public static float time => (float)s_Time;
         public static float fixedTime => (float)s_Time;
         public static float timeSinceLevelLoad => (float)(s_Time - s_LevelStart);
+        public static float realtimeSinceStartup => (float)s_Real;
         public static int frameCount => s_Frames;
 
-        // The player was held (a full-screen movie) while the time ran: the next frame's step has it.
+        // The player was held (a full-screen movie) while the time ran: the real clock has it, the next
+        // frame's step as much as a step may.
         internal static void Hold(double seconds) => s_Held += seconds;
 
         internal static void Advance(double step)
         {
             step += s_Held;
             s_Held = 0;
+            s_Real += step;
+            // As Unity's maximumDeltaTime (1/3 s by default): a step counts no more than that.
+            step = Math.Min(step, 1 / 3.0);
             s_Frames++;
             s_Delta = (float)(step * timeScale);
             s_Time += step * timeScale;
