@@ -56,6 +56,9 @@ public class CharacterSelection : MonoBehaviour
 
 	private bool m_acceptInput;
 
+	// Set once a touch has paged the carousel, so the rest of that touch pages no further.
+	private bool m_swiped;
+
 	private CurrCharacter m_currCharacter = CurrCharacter.E_MADSCIENTIST;
 
 	/// <summary>
@@ -111,11 +114,12 @@ public class CharacterSelection : MonoBehaviour
 
 			if (touch.phase == TouchPhase.Began && m_acceptInput)
 			{
-				// The start position is only recorded while no slide is running, so a touch that
-				// begins mid-slide measures from the previous start point.
+				// A new swipe is only taken while no slide is running, so a touch that begins
+				// mid-slide pages nothing.
 				touchStartPosition = touch.position;
+				m_swiped = false;
 			}
-			else if (touch.phase == TouchPhase.Moved)
+			else if (touch.phase == TouchPhase.Moved && !m_swiped)
 			{
 				Vector2 vector = touch.position - touchStartPosition;
 				// A zero horizontal delta is nudged to 1 so that a purely vertical drag still has
@@ -137,10 +141,12 @@ public class CharacterSelection : MonoBehaviour
 					if (touch.position.x > touchStartPosition.x && m_acceptInput)
 					{
 						Prev();
+						m_swiped = true;
 					}
 					else if (touch.position.x < touchStartPosition.x && m_acceptInput)
 					{
 						Next();
+						m_swiped = true;
 					}
 				}
 			}

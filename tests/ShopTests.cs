@@ -54,7 +54,12 @@ namespace TimeRunner.Tests
             Assert.Contains(" Purchase", game.Show("buttons:"));
             Assert.DoesNotContain("UseMe", game.Show("buttons:"));
 
-            foreach (string name in new[] { "Sludge Maston", "Hank", "Hank" })
+            // A slow swipe, the finger still moving after the slide has ended, pages once.
+            game.Do("swipe left 0.5");
+            game.Do("wait 0.5");
+            Assert.Equal("Sludge Maston", game.Text("m_charTitle"));
+
+            foreach (string name in new[] { "Hank", "Hank" })
             {
                 game.Do("swipe left");
                 game.Do("wait 0.5");
