@@ -176,6 +176,9 @@ public class GUIStateManager : MonoBehaviour {
 		instance = this;
 	}
 	void Start () {
+		// Assigning E_NONE also runs DisablePopUP on the initial pop-up state, hiding whatever it
+		// maps to, before the main menu below picks its start-up pop-up.
+		PopUpState = E_POPUP_STATE.E_NONE;
 		// When asset bundles are in use the first screen is chosen elsewhere, so only the
 		// non-bundle path opens the main menu here.
 		if (!AssetBundleManager.Instance().useAssetBundle())
@@ -183,9 +186,6 @@ public class GUIStateManager : MonoBehaviour {
 			m_currentState = E_GUI_STATE.E_MAINMENU;
 			EnableGUI(E_GUI_STATE.E_MAINMENU);
 		}
-		// Assigning E_NONE also runs DisablePopUP on the initial pop-up state, hiding whatever it
-		// maps to.
-		PopUpState = E_POPUP_STATE.E_NONE;
 	}
 	
 	// Update is called once per frame
@@ -521,6 +521,7 @@ public class GUIStateManager : MonoBehaviour {
 			break;
 		case E_POPUP_STATE.E_SHARE_SUCCESS:
 		case E_POPUP_STATE.E_NO_INTERNET:
+		case E_POPUP_STATE.E_AWARDED:
 			m_ComingSoon.SetActive(false);
 			break;
 		
@@ -533,6 +534,7 @@ public class GUIStateManager : MonoBehaviour {
                     case E_POPUP_STATE.E_MULTIPLAYERNOTIFICATION:
                     case E_POPUP_STATE.E_NEWERANOTIFICATION:
                     m_notificationPopUp.SetActive(false);
+                    m_newEraBG.SetActive(false);
 			// Notification cases share one pop-up; E_MULTONMENUNOTIFICATION has no case here, so
 			// closing it only works because the button handlers hide m_notificationPopUp directly.
 			break;
@@ -1188,9 +1190,8 @@ public class GUIStateManager : MonoBehaviour {
 	}
 	void RejectInvitation()
 	{
-		// Shows the previous pop-up's object without going through PopUpState, so the current
-		// pop-up state and its object are not changed.
-		EnablePopUp(PreviousPopUp());
+		// Closes the invitation and shows the pop-up that was open before it.
+		PopUpState = PreviousPopUp();
 	}
 
 	/// <summary>
@@ -1246,8 +1247,8 @@ public class GUIStateManager : MonoBehaviour {
 	
 	void AppCreditCollected()
 	{
-		// Total coins are set to 30000 outright, replacing the current total, while diamonds are
-		// added, for example 15 becomes 215.
+		// Both are added: setTotalCoins adds 30000 to the total, and diamonds go up by 200, for
+		// example 15 becomes 215.
 		GameInfo.Instance().setTotalCoins(30000);
 		GameInfo.Instance().setDiamond(GameInfo.Instance().getDiamond()+200);
 		GameManager.instance.m_Notification = true;

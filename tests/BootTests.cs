@@ -19,6 +19,17 @@ namespace TimeRunner.Tests
         }
 
         [Fact]
+        public void ANewEraNoticeOverTheAwardLeavesNoAwardPopUpBehind()
+        {
+            Game game = Game.Launch(Game.NewDataDir(), "--new-era");
+            Assert.True(game.WaitFor(() => game.Text("m_notificationText") != null, 15));
+            Assert.Contains("popup: E_NEWERANOTIFICATION", game.Show("screen:"));
+            game.Do("tap OnOKClick");
+            Assert.Equal("screen: E_ERASELECTION  popup: E_NONE", game.Show("screen:"));
+            Assert.Null(game.Text("m_Text"));
+        }
+
+        [Fact]
         public void ASecondLaunchChecksTheVersionAndKeepsTheTotals()
         {
             string data = Game.NewDataDir();
