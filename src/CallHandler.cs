@@ -8,6 +8,8 @@ public class CallHandler : MonoBehaviour {
 
 	static AndroidJavaClass unity = null;
 	static AndroidJavaObject currentActivity = null;
+	// The player's music and effects settings from before the call, given back when it ends.
+	bool m_inCall, m_bgBeforeCall, m_sfxBeforeCall;
 	// Use this for initialization
 	void Start () {
 		unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
@@ -24,19 +26,25 @@ public class CallHandler : MonoBehaviour {
 	{
 		MyDebug.Log ("Call interrupt: " + status);
        
-		// Ringing or off-hook turns music and effects off in saved settings and pauses background
-		// music.
+		// Ringing or off-hook turns music and effects off in the settings and pauses background
+		// music; the end of the call gives the settings back.
 		if(status.Contains("EXTRA_STATE_RINGING") || status.Contains("EXTRA_STATE_OFFHOOK"))
         {
+            if (!m_inCall)
+            {
+                m_inCall = true;
+                m_bgBeforeCall = GameInfo.Instance().getBgOn();
+                m_sfxBeforeCall = GameInfo.Instance().getSfxOn();
+            }
             GameInfo.Instance().setBgOn(false);
             GameInfo.Instance().setSfxOn(false);
             SoundManager.instance.pauseBg();
         }
-        else if (status.Contains ("EXTRA_STATE_IDLE") || status.Contains("Unknown"))
+        else if ((status.Contains ("EXTRA_STATE_IDLE") || status.Contains("Unknown")) && m_inCall)
         {
-
-            GameInfo.Instance().setBgOn(true);
-            GameInfo.Instance().setSfxOn(true);
+            m_inCall = false;
+            GameInfo.Instance().setBgOn(m_bgBeforeCall);
+            GameInfo.Instance().setSfxOn(m_sfxBeforeCall);
             SoundManager.instance.unPauseEraBg();
         }
 	}

@@ -60,8 +60,8 @@ public class LabManager : MonoBehaviour
 	public bool isPlayingCutscene = false;
 	// Update is called once per frame
 	void Update() {
-		// The timer only advances while the cutscene flag is set. PlayVideoCoroutine reads it to
-		// log the cutscene as skipped or watched.
+		// The timer only advances while the cutscene flag is set. PlayVideoCoroutine sets it to the
+		// real time the movie ran and reads it to log the cutscene as skipped or watched.
 		if (isPlayingCutscene)
 		{
 			timerForCutscene += Time.deltaTime;
@@ -183,9 +183,13 @@ public class LabManager : MonoBehaviour
 			MyDebug.Log("Play Video");
 		}
 
+		// The movie holds the player, so frames and their time stand still while it plays; its
+		// length is measured on the real clock.
+		float movieStart = Time.realtimeSinceStartup;
 		Handheld.PlayFullScreenMovie("TimeRunner_Cutscene.mp4", Color.black, FullScreenMovieControlMode.CancelOnInput, FullScreenMovieScalingMode.AspectFill);
 		yield return new WaitForEndOfFrame();
 		yield return new WaitForEndOfFrame();
+		timerForCutscene = Time.realtimeSinceStartup - movieStart;
 		// Below 30 seconds of timer the cutscene is logged as skipped, otherwise as fully watched.
 		if(timerForCutscene < 30.0f)
 		{

@@ -239,7 +239,8 @@ public class SoundManager : MonoBehaviour {
 		{
 			for(int i = 0 ; i < sfxSource.Length; i++)
 			{
-				if(!sfxSource[i].isPlaying)
+				// A source paused with the game is not playing, but is kept for playSfx to resume.
+				if(!sfxSource[i].isPlaying && !m_index.Contains(i))
 					{
 							sfxSource[i].time = 0;
 						sfxSource[i].clip = sfxClips[clipName];
@@ -291,9 +292,9 @@ public class SoundManager : MonoBehaviour {
 						sfxSource[m_index[i]].time = m_audioTime[i];
 				}
 		}
+		}
 		m_index.Clear();
 		m_audioTime.Clear();
-		}
 	}
 
 	public void stopSfx() {

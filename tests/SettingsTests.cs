@@ -16,11 +16,15 @@ namespace TimeRunner.Tests
             return (string)icon.GetComponent("tk2dSprite").spriteName;
         }
 
-        static bool EffectHeard(Game game, string clip)
+        static dynamic Effects(Game game)
         {
             dynamic sound = game.Get("SoundManager", "instance");
-            dynamic sources = game.Type("SoundManager").GetField("sfxSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sound);
-            foreach (dynamic source in sources)
+            return game.Type("SoundManager").GetField("sfxSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sound);
+        }
+
+        static bool EffectHeard(Game game, string clip)
+        {
+            foreach (dynamic source in Effects(game))
             {
                 if (source.clip != null && (string)source.clip.name == clip)
                     return true;
@@ -64,6 +68,18 @@ namespace TimeRunner.Tests
             Game run = Pilot.StartRun(data);
             Assert.True(Pilot.RunUntil(run, (piece, along) => (int)((dynamic)run.Call("GameInfo", "Instance")).getCoins() > 3));
             Assert.Equal(on, EffectHeard(run, "coin_collection"));
+        }
+
+        [Fact]
+        public void AnEffectPausedWithTheGameResumesWithItsOwnClip()
+        {
+            Game game = Pilot.StartRun();
+            Assert.True(Pilot.RunUntil(game, (piece, along) => (bool)Effects(game)[0].isPlaying && (float)Effects(game)[0].time < 0.3f));
+            string clip = Effects(game)[0].clip.name;
+            game.Do("tap PauseGame");
+            game.Do("tap ResumeGame");                                  // the countdown beeps
+            Assert.True(game.WaitFor(() => !game.Show("run:").Contains("E_Countdown"), 6));
+            Assert.Equal(clip, (string)Effects(game)[0].clip.name);
         }
 
         [Fact]
@@ -247,6 +263,22 @@ namespace TimeRunner.Tests
         }
 
         [Fact]
+        public void ACallKeepsTheMusicAndEffectsTurnedOff()
+        {
+            Game game = Game.ToMenu(Game.NewDataDir());
+            game.Do("tap OnSettingclick");
+            game.Do("tap OnSoundClick");
+            game.Do("tap OnMusicClick");
+            game.Do("call ringing");
+            game.Do("call idle");
+            Assert.Equal("music: TR Main Menu stopped", game.Show("music:"));
+            game.Do("tap OnMenuClick");
+            game.Do("tap OnSettingclick");
+            Assert.Equal("SoundIcon_01", Icon(game, "Sound"));
+            Assert.Equal("Musicicon_01", Icon(game, "Music"));
+        }
+
+        [Fact]
         public void AnalyticsStartAtBootAndEveryEventIsLogged()
         {
             Game game = Game.ToMenu(Game.NewDataDir());
@@ -255,6 +287,18 @@ namespace TimeRunner.Tests
             game.Do("tap OnSoundClick");
             Assert.Contains("Flurry: Game_Enter {Click On Settings Button=On Enter}", game.Log);
             Assert.Contains("Flurry: Game_Enter {Music=Off}", game.Log);
+        }
+
+        [Theory]
+        [InlineData("0", "Skipped")]
+        [InlineData("40", "Fully watched")]
+        public void TheCutsceneIsLoggedWatchedOnlyWhenItRanItsLength(string seconds, string logged)
+        {
+            Game game = Game.ToMenu(Game.NewDataDir(), "--movie", seconds);
+            game.Do("tap play_Button_Click");
+            game.Do("tap OnConfirmationNoClick");
+            game.Do("wait 1");
+            Assert.Contains("Flurry: Game_Enter {Cutscene=" + logged + "}", game.Log);
         }
 
         [Theory]
