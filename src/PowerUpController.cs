@@ -15,6 +15,7 @@ public class PowerUpController : MonoBehaviour
 	public GameObject m_doublecoinEfffect;
 	private bool m_isAnyPowerActive;
 	private float Timer;
+	private float graceTimer;
 	private PowerType m_powerType;
 	private PowerupGracePeriod m_powerUpGracePeriod;
 	private float extraPowerUpTime;
@@ -75,8 +76,8 @@ public class PowerUpController : MonoBehaviour
 			}
 		}
 
-		// The grace period runs after a power ends and reuses Timer, which deactivatePowerUp has
-		// just set to 0.
+		// The grace period runs after a power ends on its own timer, so a power picked up meanwhile
+		// starts its Timer at 0.
 		switch(m_powerUpGracePeriod)
 		{
 	
@@ -221,12 +222,12 @@ public class PowerUpController : MonoBehaviour
 	private void StartGracePeriod(float targetTime)
 	{
 		// Grace time keeps running even while paused, unlike clipProgressBar.
-		Timer += Time.deltaTime * 1f;
+		graceTimer += Time.deltaTime * 1f;
 		
-		// With extraPowerUpTime of 2, the grace period clears when Timer reaches 2.0 seconds.
-		if((int)Timer == targetTime) 
+		// With extraPowerUpTime of 2, the grace period clears when graceTimer reaches 2.0 seconds.
+		if((int)graceTimer == targetTime) 
 		{
-			Timer = 0;
+			graceTimer = 0;
 			m_powerUpGracePeriod = PowerupGracePeriod.E_None;
 		}
 	}

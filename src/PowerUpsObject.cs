@@ -43,19 +43,21 @@ public class PowerUpsObject : MonoBehaviour {
 			SoundManager.instance.playeSfxSound("PowerUp",0.5f,false);
 
 			PowerUpController.instance.activatePowerUp(m_powerType);
-			// Destroying the pickup triggers OnDisable, which allows spawning again even though a
-			// power is now active.
+			// Destroying the pickup triggers OnDisable, which leaves spawning off while the power
+			// is active.
 			DestroyObject(this.gameObject);
 		}
 	}
 
 	/// <summary>
-	/// Any disable, including despawn without pickup, permits the next power-up to spawn.
+	/// Any disable while no power is active, including despawn without pickup, permits the next
+	/// power-up to spawn.
 	/// </summary>
 	void OnDisable()
 	{
 		//Getting disabled
-		PowerUpController.instance.shouldSpawnPowerup = true;
+		if (PowerUpController.instance.getActivePowerUp() == PowerType.E_None)
+			PowerUpController.instance.shouldSpawnPowerup = true;
 	}
 
 }

@@ -25,6 +25,19 @@ namespace TimeRunner.Tests
         }
 
         [Fact]
+        public void APowerPickedUpJustAfterAnotherRanOutStartsAtOnce()
+        {
+            Game game = Pilot.StartRun();
+            dynamic powers = game.Get("PowerUpController", "instance");
+            PickUp(game, "E_DoubleCoin");
+            Assert.True(Pilot.RunUntil(game, (piece, along) => powers.getActivePowerUp().ToString() == "E_None"));
+            game.Do("wait 0.5");                                             // within the 2 s grace after it ran out
+            PickUp(game, "E_Magnet");
+            game.Do("wait 0.1");
+            Assert.True((bool)powers.m_PowerUpProgressBarIcon[3].activeSelf);
+        }
+
+        [Fact]
         public void ACrystalShieldAbsorbsOneHitAndEnds()
         {
             Game game = Pilot.StartRun();
