@@ -131,7 +131,7 @@ public class AnimatedObstacleController : MonoBehaviour {
 	public ObstacleType m_obsType;
 
 
-	private float speedFactor;
+	private float speedFactor = 1;
 	// Use this for initialization
 	void Start () {
 		// These values are reset on Start, so each spawned obstacle begins with no saved clip time
@@ -140,8 +140,9 @@ public class AnimatedObstacleController : MonoBehaviour {
 		trexSpeed = 15f;
 		petroSpeed = 1f;
 		m_PlayObsAnimOnce = true;
-		// Objects named with "T-rex" start idle in state E_NONE. This runs before anim is cached
-		// and uses the legacy animation property instead.
+		startPos = transform.localPosition;
+		// Objects named with "T-rex" start idle in state E_NONE where they stand. This runs before
+		// anim is cached and uses the legacy animation property instead.
 		if(gameObject.name.Contains("T-rex"))
 			ResetTrex();
 		anim = gameObject.GetComponent<Animation>();
@@ -171,19 +172,20 @@ public class AnimatedObstacleController : MonoBehaviour {
 			// When the attack clip ends while the game runs, the T-rex switches to the run-only
 			// chase.
 			if(!animation.IsPlaying(JEForestTrexAttack) && !GameManager.instance.isGamePaused())
+			{
 				changeObstacleAnimState(ObstacleType.E_JE_FOREST_TREXONLYRUN);
+				StartCoroutine(dealyToNoneAnimationState());
+			}
 			if(!GameManager.instance.isGamePaused())
 				gameObject.transform.Translate(Vector3.forward * Time.deltaTime * trexSpeed);
 			break;
 
-		// This state bypasses ObsAnimHandler, so it keeps playing and moving even while paused. It
-		// moves at twice trexSpeed, which is 30 units per second.
+		// This state moves at twice trexSpeed, which is 30 units per second, for the two seconds
+		// that the coroutine started on entering it allows; then it sets the state to E_NONE.
 		case ObstacleType.E_JE_FOREST_TREXONLYRUN:
-			animation.Play(JEForestTrexRun);
-			gameObject.transform.Translate(Vector3.forward * Time.deltaTime * trexSpeed * 2);
-			// This starts a new two-second coroutine on every frame in this state. Each one sets
-			// the state to E_NONE when it finishes.
-			StartCoroutine(dealyToNoneAnimationState());
+			ObsAnimHandler(JEForestTrexRun);
+			if(!GameManager.instance.isGamePaused())
+				gameObject.transform.Translate(Vector3.forward * Time.deltaTime * trexSpeed * 2);
 			break;
 			
 		case ObstacleType.E_JE_FOREST_MANEATIN1:
@@ -373,8 +375,6 @@ public class AnimatedObstacleController : MonoBehaviour {
 	{
 		animation.Play(JEForestTrexIdle);
 		changeObstacleAnimState(ObstacleType.E_NONE);
-		// startPos is zero until the idle branch records it, so the reset in Start moves the T-rex
-		// to the local origin.
 		transform.localPosition = startPos;
 	}
 
@@ -397,10 +397,11 @@ public class AnimatedObstacleController : MonoBehaviour {
 				m_PlayObsAnimOnce = true;
 			}
 			
-		}else if(InGameUi.instance != null && InGameUi.instance.m_isStartAnimFromPause)
+		}else if(InGameUi.instance != null && InGameUi.instance.m_isStartAnimFromPause && m_PlayObsAnimOnce)
 		{
 				// Resume uses the saved time and clears the shared UI flag, so only the first
-				// obstacle whose Update sees the flag resumes from it.
+				// obstacle whose clip is still to play resumes from it; others the pause stopped
+				// resume from their saved time in the gameplay branch below.
 				anim[animName].time = animFrameValue;
 				anim.Play(animName);
 				InGameUi.instance.m_isStartAnimFromPause = false;
@@ -430,8 +431,8 @@ public class AnimatedObstacleController : MonoBehaviour {
 				// an increase of 4 gives 0.5. That field must not be zero.
 				animSpeed = SpeedVariation.platform_Speed/PlayerController.instance.powerUpSpeedIncrease;
 			}
-			// speedFactor is 0 until changeObstacleAnimState sets it. An obstacle whose m_obsType
-			// was only set in the Inspector plays at speed 0.
+			// speedFactor is 1 until changeObstacleAnimState sets it, for an obstacle whose
+			// m_obsType was only set in the Inspector.
 			anim[animName].speed = animSpeed * speedFactor;
 			anim[animName].time = animFrameValue;
 			anim.Play(animName);

@@ -6,7 +6,7 @@ public class ObstacleTrigger : MonoBehaviour
 	public bool m_death;
 	protected int playerLayer;
 	public float HealthClip;
-    private float timercollide = 0;
+    private float timercollide = 1;
     private int x = 0;
 
     private float m_bttStartDistance;
@@ -27,12 +27,12 @@ public class ObstacleTrigger : MonoBehaviour
 
     void Update()
 	{
-        // Keeps collideonce cleared for one second after each counted hit is reset. Every trigger
-        // instance does this, so any obstacle clears the flag.
+        // Clears collideonce one second after this obstacle counted a hit.
         if (timercollide < 1)
         {
             timercollide += Time.deltaTime;
-            GameManager.instance.collideonce = false;
+            if (timercollide >= 1)
+                GameManager.instance.collideonce = false;
         }
     }
     

@@ -299,14 +299,14 @@ public class TriggerToObstacle: MonoBehaviour
                 m_animatedObstacleController.changeObstacleAnimState(AnimatedObstacleController.ObstacleType.E_SE_V1_BROKENROCK, true, 1.0f);                                
                  SoundManager.instance.playeSfxSound("broken wall", 1f, false);
             }
-            if (gameObject.name.Contains("SEV1Cutapult"))
+            if (gameObject.name.Contains("SEV1Cutapult") && !gameObject.name.Contains("SEV1CutapultNearMiss"))
             {
                 m_animatedObstacleController.changeObstacleAnimState(AnimatedObstacleController.ObstacleType.E_SE_V1_CATAPALT, true, 1.0f);                
                 SoundManager.instance.playeSfxSound("catapult", 1f, false);
             }
-            // Names containing "SEV1RoperockNearMiss" also contain "SEV1Roperock", so they fire
-            // this rope rock branch as well as the near-miss one below.
-            if (gameObject.name.Contains("SEV1Roperock"))
+            // Names containing "SEV1RoperockNearMiss" also contain "SEV1Roperock", so they are
+            // left to the near-miss branch below.
+            if (gameObject.name.Contains("SEV1Roperock") && !gameObject.name.Contains("SEV1RoperockNearMiss"))
             {                
                 m_animatedObstacleController.changeObstacleAnimState(AnimatedObstacleController.ObstacleType.E_SE_V1_ROPEROCK, true, 1.0f);
                 SoundManager.instance.playeSfxSound("swing stone", 1f, false);
@@ -321,9 +321,9 @@ public class TriggerToObstacle: MonoBehaviour
                 m_animatedObstacleController.changeObstacleAnimState(AnimatedObstacleController.ObstacleType.E_SE_V1_TREEBROCK, true, 1.0f);
                 SoundManager.instance.playeSfxSound("Tree Broken", 1f, false);
             }
-            // Names containing "SEV1CutapultNearMiss" also contain "SEV1Cutapult", so both blocks
-            // run and the catapult state and sound are requested twice; this block uses the same
-            // catapult type, not a near-miss type.
+            // Names containing "SEV1CutapultNearMiss" also contain "SEV1Cutapult", so the catapult
+            // block above leaves them to this one; there is no near-miss type for the catapult, so
+            // this block uses the same catapult type.
             if (gameObject.name.Contains("SEV1CutapultNearMiss"))
             {
                 m_animatedObstacleController.changeObstacleAnimState(AnimatedObstacleController.ObstacleType.E_SE_V1_CATAPALT, true, 1.0f);

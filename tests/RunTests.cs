@@ -45,6 +45,21 @@ namespace TimeRunner.Tests
         }
 
         [Fact]
+        public void AFinishedObstacleStaysStillAfterAPause()
+        {
+            Game game = Pilot.StartRun();
+            Assert.True(Pilot.RunUntil(game, (piece, along) => piece.StartsWith("FE_Door"), 200));
+            dynamic door = Pilot.Player(game).platformObject.transform.Find("SpaceDoor").gameObject;
+            Assert.True(Pilot.RunUntil(game, (piece, along) => !piece.StartsWith("FE_Door") && along > 12));
+            Assert.False((bool)door.animation.isPlaying);
+            game.Do("tap PauseGame");
+            game.Do("tap ResumeGame");
+            Assert.True(game.WaitFor(() => !(bool)game.Get("GameManager", "instance").isGamePaused(), 5));
+            game.Do("wait 0.1");
+            Assert.False((bool)door.animation.isPlaying);
+        }
+
+        [Fact]
         public void ASwipeSidewaysMovesThePlayerOneLane()
         {
             Game game = Pilot.StartRun();
