@@ -58,8 +58,9 @@ public class Revival : MonoBehaviour {
 				// revive on the spot with god mode.
 				if(GameInfo.Instance().getTutorial()== 1)
 				{
-					// The first frame meets the else branch, which lowers distance by 70; the run
-					// then resumes here until distance passes the recorded death point.
+					// Death has already lowered distance by 70 and set enterOnce, so the first frame
+					// resumes here and the run rewinds until distance is back at the recorded death
+					// point; the else branch then lowers distance by 70 again and plays on.
 					if(m_distanceRecord > DataManager.instance.getDistance())
 					{
 						if(enterOnce)
@@ -76,8 +77,8 @@ public class Revival : MonoBehaviour {
 							GameManager.instance.m_CameraDirection.transform.position = new Vector3(PlayerController.instance.transform.position.x, PlayerController.instance.transform.position.y+0.8f, PlayerController.instance.transform.position.z);
 							
 							CameraMovement.instance.setCameraState(CameraMovement.CAMERA_STATE.E_GAMEPLAY);
-							// Move direction is flipped on both rewind and resume, so it ends up
-							// as before, and the platform speed decrement is undone.
+							// Move direction is flipped here for the rewind and back in the else
+							// branch, which also undoes this platform speed increment.
 							InfiniteObjectGenerator.instance.moveDirection = -InfiniteObjectGenerator.instance.moveDirection;
 							SpeedVariation.platform_Speed ++;
 						}
@@ -91,7 +92,7 @@ public class Revival : MonoBehaviour {
 						CameraFade.instance.setFadeSpeed(6f);
 						CameraFade.instance.fadeOut(true);
 
-						enterOnce = true;
+						enterOnce = false;
 						GameManager.instance.pauseGame (true);
 						DataManager.instance.setDistance(DataManager.instance.getDistance()-70);
 						timer = 0f;

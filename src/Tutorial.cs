@@ -10,7 +10,7 @@ public class Tutorial : MonoBehaviour {
     public static float m_timescale = 1f;
     private int playerLayer;
     public static int m_action = 0;
-    private int collision;  //retrieving the collision count
+    private static int collision;  //retrieving the collision count
     //Singleton instance
     public static Tutorial instance = null;
     /// <summary>

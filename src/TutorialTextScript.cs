@@ -47,8 +47,11 @@ public class TutorialTextScript : MonoBehaviour {
 		}
 
 		if (Tutorial.m_action > 0) {
-			// If the current hint is already shown, nothing is rebuilt this frame.
+			// If the current hint is already shown, nothing is rebuilt this frame; step 7 still
+			// counts its time.
 			if (objects [Tutorial.m_action - 1].activeSelf == true) {
+				if (Tutorial.m_action == 7)
+					time_ += Time.deltaTime;
 				return;
 			}
 		} 

@@ -138,6 +138,7 @@ namespace TimeRunner.Tests
             Assert.True(game.WaitFor(() => !Pilot.Dead(game) && game.Show("run:").Contains("state E_Play"), 20));
             Assert.True(game.WaitFor(() => Pilot.Dead(game), 30));
             Assert.Equal(metres, game.Text("m_distanceTextMesh"));
+            Assert.True(game.WaitFor(() => !Pilot.Dead(game) && game.Show("run:").Contains("state E_Play"), 20));   // revives by itself again
         }
     }
 }

@@ -111,5 +111,18 @@ namespace TimeRunner.Tests
             Game again = Game.ToMenu(game.Data);
             Assert.Equal(0, (int)again.Info.getTutorial());
         }
+
+        [Fact]
+        public void ATiltStepPassedAfterAnEarlierHitEndsItsHint()
+        {
+            Game game = Game.ToMenu();
+            game.Do("tap play_Button_Click");
+            game.Do("tap OnConfirmationYesClick");
+            Assert.True(Pilot.RunUntil(game, (piece, along) => piece.Contains("Tut_Slide") && along > 1));
+            game.Do("wait 1");                                               // no slide: the bar trips the runner
+            Assert.Equal(1, (int)game.Get("DataManager", "instance").getCollisionCount());
+            Assert.True(Pilot.RunUntil(game, (piece, along) => piece.Contains("Tut_TiltRight") && along > 17));
+            Assert.Null(game.Text("TiltRightText"));
+        }
     }
 }
