@@ -40,9 +40,8 @@ public class Blinker : MonoBehaviour
 		}
 		color = sprite.color;
 		
-		// The alpha swings from min_alpha - max_alpha to min_alpha + max_alpha, so with the
-		// defaults it runs from -0.5 to 1.5 and the sprite is fully clear for part of each cycle.
-		color.a = min_alpha + max_alpha * Mathf.Sin(elapsedTime);
+		// The alpha swings between min_alpha and max_alpha.
+		color.a = min_alpha + (max_alpha - min_alpha) * (Mathf.Sin(elapsedTime) + 1) / 2;
 		
 		sprite.color=color;
 		

@@ -41,7 +41,6 @@ public class CoinObject : MonoBehaviour
             }
             else
             {
-                PlayerController.instance.coinCollected();
                 this.collect = false;
                 // Restores the original parent and position so the coin reappears where it started
                 // when re-enabled.

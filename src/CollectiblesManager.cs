@@ -110,9 +110,6 @@ public class CollectiblesManager : MonoBehaviour {
         tmp_ObjectvieNonCollectablesIndex = ObjectivesManager.Instatnce.getNonObjectiveCollectables();
         int totalCollectableCount = ObjectivesManager.Instatnce.getTotalCollectableCount();
 
-        // Reseeding from whole seconds since level load means calls within the same second get the
-        // same random sequence.
-        UnityEngine.Random.seed =  (int)Time.timeSinceLevelLoad;
         float randomValue = UnityEngine.Random.value;
         MyDebug.Log("HBK rabd randomValue ;;  "+randomValue+" OccuranceProbabilityOfObjectiveColectibles :: "+OccuranceProbabilityOfObjectiveColectibles);
         MyDebug.Log(" HHHHHHHH tmp_ObjectvieCollectablesIndex.Count ::  " + tmp_ObjectvieCollectablesIndex.Count + "  tmp_ObjectvieNonCollectablesIndex.Count ::  " + tmp_ObjectvieNonCollectablesIndex.Count);

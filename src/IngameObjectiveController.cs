@@ -370,7 +370,7 @@ public class IngameObjectiveController : MonoBehaviour {
 	public void Reset()
 	{
 		transform.position = orignalPosition;
-		m_CollectionPopup.transform.position = m_End.position;
+		m_CollectionPopup.transform.position = m_ObjCompletedPopup_startPoint;
 
 		if (eraObjectiveMoveIn) {
 			eraObjectiveMoveIn.Stop();

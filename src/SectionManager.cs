@@ -579,11 +579,11 @@ public class SectionManager : MonoBehaviour {
 	/// <summary>
 	/// Walks through eras 0 to 4 from the one after the current era, wrapping after 4, and returns
 	/// the first era whose bundle status is 1. If none qualifies the loop comes back to the current
-	/// era and returns it.
+	/// era (the step wraps before the loop test, so era 0 is met too) and returns it.
 	/// </summary>
 	public E_Era getNextEra()
 	{
-		for(E_Era next = (E_Era)((int)GameInfo.Instance().getEra() + 1); next != GameInfo.Instance().getEra() ;next = (E_Era)((int)next+1))
+		for(E_Era next = (E_Era)((int)GameInfo.Instance().getEra() + 1); next != GameInfo.Instance().getEra() ;next = (E_Era)(((int)next+1) % 5))
 		{
 			if((int)next > 4)
 			{
