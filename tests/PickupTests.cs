@@ -25,6 +25,19 @@ namespace TimeRunner.Tests
         }
 
         [Fact]
+        public void APowerPickedUpJustAfterAnotherRanOutStartsAtOnce()
+        {
+            Game game = Pilot.StartRun();
+            dynamic powers = game.Get("PowerUpController", "instance");
+            PickUp(game, "E_DoubleCoin");
+            Assert.True(Pilot.RunUntil(game, (piece, along) => powers.getActivePowerUp().ToString() == "E_None"));
+            game.Do("wait 0.5");                                             // within the 2 s grace after it ran out
+            PickUp(game, "E_Magnet");
+            game.Do("wait 0.1");
+            Assert.True((bool)powers.m_PowerUpProgressBarIcon[3].activeSelf);
+        }
+
+        [Fact]
         public void ACrystalShieldAbsorbsOneHitAndEnds()
         {
             Game game = Pilot.StartRun();
@@ -97,6 +110,19 @@ namespace TimeRunner.Tests
 
             Game again = Game.ToMenu(game.Data);
             Assert.Equal(0, (int)again.Info.getTutorial());
+        }
+
+        [Fact]
+        public void ATiltStepPassedAfterAnEarlierHitEndsItsHint()
+        {
+            Game game = Game.ToMenu();
+            game.Do("tap play_Button_Click");
+            game.Do("tap OnConfirmationYesClick");
+            Assert.True(Pilot.RunUntil(game, (piece, along) => piece.Contains("Tut_Slide") && along > 1));
+            game.Do("wait 1");                                               // no slide: the bar trips the runner
+            Assert.Equal(1, (int)game.Get("DataManager", "instance").getCollisionCount());
+            Assert.True(Pilot.RunUntil(game, (piece, along) => piece.Contains("Tut_TiltRight") && along > 17));
+            Assert.Null(game.Text("TiltRightText"));
         }
     }
 }
