@@ -83,8 +83,6 @@ public class ObjectivesManager : MonoBehaviour {
 		m_myXMLParser.getCollectableObjectives( ref  m_NECollectableObjective, SectionManager.E_Era.E_NEWYORKCITY_ERA);
 		m_myXMLParser.getCollectableObjectives( ref  m_SECollectableObjective, SectionManager.E_Era.E_SVARTALFNEIM_ERA);
 		m_myXMLParser.getChaseObjectives(ref m_ChaseObjective);
-		// Index 3 of the Jurassic list is forced to InProgress on every start.
-		m_myXMLParser.setCollectableObjectivesStatus( SectionManager.E_Era.E_JURASSIC_ERA, 3,E_ObjectiveStatus.E_InProgress,E_ObjectiveType.E_Collectable);
 	}
 
 	private void debugCheck()

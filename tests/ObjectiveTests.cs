@@ -43,6 +43,19 @@ namespace TimeRunner.Tests
             Assert.Equal(coins + 100, (int)again.Info.getTotalCoins());
             again.Do("tap OnObjectivesClick");
             Assert.Equal(claims - 1, Claims(again));
+
+            // A completed Jurassic objective is still there to claim at the next launch.
+            dynamic era = again.Info.getEra();
+            again.Info.setEra((dynamic)System.Enum.Parse(again.Type("SectionManager+E_Era"), "E_JURASSIC_ERA"));
+            again.Info.setFootPrints(3);
+            again.Get("ObjectivesManager", "Instatnce").checkCollectablesObjectiveStatus();
+            again.Info.setEra(era);
+            for (int launch = 0; launch < 2; launch++)
+            {
+                Game later = Game.ToMenu(game.Data);
+                later.Do("tap OnObjectivesClick");
+                Assert.Equal(claims, Claims(later));
+            }
         }
 
         [Fact]
