@@ -280,9 +280,7 @@ public class AddsController : MonoBehaviour {
     /// </summary>
     public bool CB_hasCachedInterstitial()
     {
-        bool _c = Chartboost.CBBinding.hasCachedInterstitial("Default");
-
-        return _c;
+        return Chartboost.CBBinding.hasCachedInterstitial("Default");
     }
 
     public void CB_cacheInterstitial()
