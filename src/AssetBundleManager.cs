@@ -563,9 +563,9 @@ public class AssetBundleManager : MonoBehaviour
                
                 if (GUIStateManager.instance.GUIState == GUIStateManager.E_GUI_STATE.E_MAINMENU)
                 {
-                    // Only era indexes JURASSIC and 2 keep the tutorial flag; starting any other
+                    // Only era indexes JURASSIC and FUTURISTIC keep the tutorial flag; starting any other
                     // era from the main menu clears it.
-                    if (_urlIndex == (int)SectionManager.E_Era.E_JURASSIC_ERA || _urlIndex == 2)
+                    if (_urlIndex == (int)SectionManager.E_Era.E_JURASSIC_ERA || _urlIndex == (int)SectionManager.E_Era.E_FUTURISTIC_ERA)
                     {
                         if (GameInfo.Instance().getTutorial() == 1)
                             SectionManager.Instance().loadEra((SectionManager.E_Era)_urlIndex, SectionManager.E_Section.E_Tutorial);
