@@ -798,10 +798,10 @@ public class AssetBundleManager : MonoBehaviour
 			MyDebug.Log ("On Application Quit @@@@@@@@@@@@@@@@@@@@@@@@@@@");
     }
 
-    public void OnApplicationFocus(bool pause)
+    public void OnApplicationFocus(bool focus)
     {
 		if (Instance().isDebug)
-			MyDebug.Log ("On Application Focus @@@@@@@@@@@@@@@@@@@@@@@@@@@ : " + pause);
+			MyDebug.Log ("On Application Focus @@@@@@@@@@@@@@@@@@@@@@@@@@@ : " + focus);
     }
 
     public void OnApplicationPause(bool pause)
