@@ -50,7 +50,7 @@ public class FBManager : MonoBehaviour
 
     protected bool Button(string label)
     {
-        return GUILayout.Button(label, new GUILayoutOption[] { GUILayout.MinHeight((float)this.buttonHeight), GUILayout.MaxWidth((float)this.mainWindowWidth) });
+        return GUILayout.Button(label, new GUILayoutOption[] { GUILayout.MinHeight(this.buttonHeight), GUILayout.MaxWidth(this.mainWindowWidth) });
     }
 
     public void CallFBInit()
