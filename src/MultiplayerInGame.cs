@@ -23,19 +23,19 @@ public class MultiplayerInGame : MonoBehaviour {
 		
 		// The gap ratio is expected to lie in [-1, 1]. For example, 50/200 = 0.25 puts the leader
 		// at y≈127 and the other marker at y≈-101. Lerp clamps anything beyond 1.
-		float x = Multiplayer.Instance.mScoreDifference/Multiplayer.Instance.mMaxScoreDifference;
+		float gapRatio = Multiplayer.Instance.mScoreDifference/Multiplayer.Instance.mMaxScoreDifference;
 		
-		if(x >= 0)
+		if(gapRatio >= 0)
 		{
 			// A positive gap moves my marker up and the opponent's marker down. A negative gap
 			// does the reverse.
-			m_MyObject.localPosition = new Vector3(m_MyObject.localPosition.x, Mathf.Lerp(13,470,Mathf.Abs(x)),m_MyObject.localPosition.z);
-			m_OppObject.localPosition = new Vector3(m_OppObject.localPosition.x, Mathf.Lerp(13,-470,Mathf.Abs(x)),m_OppObject.localPosition.z);	
+			m_MyObject.localPosition = new Vector3(m_MyObject.localPosition.x, Mathf.Lerp(13,470,Mathf.Abs(gapRatio)),m_MyObject.localPosition.z);
+			m_OppObject.localPosition = new Vector3(m_OppObject.localPosition.x, Mathf.Lerp(13,-470,Mathf.Abs(gapRatio)),m_OppObject.localPosition.z);	
 		}
 		else
 		{
-			m_MyObject.localPosition = new Vector3(m_MyObject.localPosition.x, Mathf.Lerp(13,-470,Mathf.Abs(x)),m_MyObject.localPosition.z);
-			m_OppObject.localPosition = new Vector3(m_OppObject.localPosition.x, Mathf.Lerp(13,470,Mathf.Abs(x)),m_OppObject.localPosition.z);	
+			m_MyObject.localPosition = new Vector3(m_MyObject.localPosition.x, Mathf.Lerp(13,-470,Mathf.Abs(gapRatio)),m_MyObject.localPosition.z);
+			m_OppObject.localPosition = new Vector3(m_OppObject.localPosition.x, Mathf.Lerp(13,470,Mathf.Abs(gapRatio)),m_OppObject.localPosition.z);	
 		}
 	}
 }
