@@ -196,7 +196,7 @@ public class AssetBundleManager : MonoBehaviour
 					// the configured size of the era's package, so the value in m_assetBundleSize
 					// must match what the progress text rounds to; downloadAssetBundle refuses to
 					// save the package while this flag is false.
-					isDownLoadComplete = NearlyEqual (System.Math.Round (((double)m_assetBundleSize[(int)m_lastDownloadingEra] * m_www.progress), 2) , ((double)m_assetBundleSize[(int)m_lastDownloadingEra]), 0.00001);
+					isDownLoadComplete = NearlyEqual (System.Math.Round (((double)m_assetBundleSize[(int)m_lastDownloadingEra] * m_www.progress), 2) , m_assetBundleSize[(int)m_lastDownloadingEra], 0.00001);
 					if (Instance ().isDebug)
 						MyDebug.Log (" @@@@@) :: m_lastDownloadingEra " + m_lastDownloadingEra + " :: " + ((float)System.Math.Round (((double)m_assetBundleSize [(int)m_lastDownloadingEra] * m_www.progress), 2)) + "    m_assetBundleSize[(int) m_lastDownloadingEra] ::  " + m_assetBundleSize [(int)m_lastDownloadingEra] + "  bool isDownLoadComplete :: " + isDownLoadComplete);
 				}
