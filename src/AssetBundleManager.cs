@@ -196,7 +196,7 @@ public class AssetBundleManager : MonoBehaviour
 					// the configured size of the era's package, so the value in m_assetBundleSize
 					// must match what the progress text rounds to; downloadAssetBundle refuses to
 					// save the package while this flag is false.
-					isDownLoadComplete = NearlyEqual (System.Math.Round (((double)m_assetBundleSize[(int)m_lastDownloadingEra] * m_www.progress), 2) , ((double)m_assetBundleSize[(int)m_lastDownloadingEra]), 0.00001);
+					isDownLoadComplete = NearlyEqual (System.Math.Round (((double)m_assetBundleSize[(int)m_lastDownloadingEra] * m_www.progress), 2) , m_assetBundleSize[(int)m_lastDownloadingEra], 0.00001);
 					if (Instance ().isDebug)
 						MyDebug.Log (" @@@@@) :: m_lastDownloadingEra " + m_lastDownloadingEra + " :: " + ((float)System.Math.Round (((double)m_assetBundleSize [(int)m_lastDownloadingEra] * m_www.progress), 2)) + "    m_assetBundleSize[(int) m_lastDownloadingEra] ::  " + m_assetBundleSize [(int)m_lastDownloadingEra] + "  bool isDownLoadComplete :: " + isDownLoadComplete);
 				}
@@ -563,9 +563,9 @@ public class AssetBundleManager : MonoBehaviour
                
                 if (GUIStateManager.instance.GUIState == GUIStateManager.E_GUI_STATE.E_MAINMENU)
                 {
-                    // Only era indexes JURASSIC and 2 keep the tutorial flag; starting any other
+                    // Only era indexes JURASSIC and FUTURISTIC keep the tutorial flag; starting any other
                     // era from the main menu clears it.
-                    if (_urlIndex == (int)SectionManager.E_Era.E_JURASSIC_ERA || _urlIndex == 2)
+                    if (_urlIndex == (int)SectionManager.E_Era.E_JURASSIC_ERA || _urlIndex == (int)SectionManager.E_Era.E_FUTURISTIC_ERA)
                     {
                         if (GameInfo.Instance().getTutorial() == 1)
                             SectionManager.Instance().loadEra((SectionManager.E_Era)_urlIndex, SectionManager.E_Section.E_Tutorial);
@@ -798,10 +798,10 @@ public class AssetBundleManager : MonoBehaviour
 			MyDebug.Log ("On Application Quit @@@@@@@@@@@@@@@@@@@@@@@@@@@");
     }
 
-    public void OnApplicationFocus(bool pause)
+    public void OnApplicationFocus(bool focus)
     {
 		if (Instance().isDebug)
-			MyDebug.Log ("On Application Focus @@@@@@@@@@@@@@@@@@@@@@@@@@@ : " + pause);
+			MyDebug.Log ("On Application Focus @@@@@@@@@@@@@@@@@@@@@@@@@@@ : " + focus);
     }
 
     public void OnApplicationPause(bool pause)
