@@ -7,7 +7,7 @@ public class ObstacleTrigger : MonoBehaviour
 	protected int playerLayer;
 	public float HealthClip;
     private float timercollide = 1;
-    private int x = 0;
+    private int tripCount = 0;
 
     private float m_bttStartDistance;
     private float m_bttMaxDistance;
@@ -162,7 +162,7 @@ public class ObstacleTrigger : MonoBehaviour
             }
 			
             if(AssetBundleManager.Instance().isDebug)
-                MyDebug.Log("No of times" + x + DataManager.instance.getCollisionCount() + GameManager.instance.collideonce);
+                MyDebug.Log("No of times" + tripCount + DataManager.instance.getCollisionCount() + GameManager.instance.collideonce);
             GameManager.instance.collideonce = true;
             timercollide = 0;
 
@@ -170,7 +170,7 @@ public class ObstacleTrigger : MonoBehaviour
             // With the chaser not on screen the player only trips; otherwise the hit is fatal.
             if (!ChaseController.instance.isBTTinScreen())
             {
-                x++;
+                tripCount++;
                 if(AssetBundleManager.Instance().isDebug)
                    MyDebug.Log("Trip");
                 PlayerAnimation.instance.Trip();
