@@ -34,9 +34,9 @@ public class InfiniteRunnerStarterPackUtility : MonoBehaviour
     public static void ActiveRecursively(Transform obj, bool active)
     {
         // Children are set before the object itself.
-        foreach (Transform transform in obj)
+        foreach (Transform child in obj)
         {
-            InfiniteRunnerStarterPackUtility.ActiveRecursively(transform, active);
+            InfiniteRunnerStarterPackUtility.ActiveRecursively(child, active);
         }
         obj.gameObject.SetActive(active);
     }
@@ -47,7 +47,7 @@ public class InfiniteRunnerStarterPackUtility : MonoBehaviour
     /// </summary>
     public static Vector3 CalculateBezierPoint(Vector3 p0, Vector3 p1, Vector3 p2, float t)
     {
-        float num = 1f - t;
-        return num * num * p0 + 2f * t * num * p1 + t * t * p2;
+        float oneMinusT = 1f - t;
+        return oneMinusT * oneMinusT * p0 + 2f * t * oneMinusT * p1 + t * t * p2;
     }
 }
