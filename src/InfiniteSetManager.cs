@@ -258,9 +258,9 @@ public class InfiniteSetManager : MonoBehaviour {
 					
 					// This pulls a scene object from the pool at the same local index as the
 					// platform, then deactivates it.
-					InfiniteObject l_infiniteObject1 = InfiniteObjectManager.instance.objectFromPool(l_mainPoolIndex, ObjectType.Scene, true);
+					InfiniteObject l_sceneObject = InfiniteObjectManager.instance.objectFromPool(l_mainPoolIndex, ObjectType.Scene, true);
 				
-					l_infiniteObject1.gameObject.SetActive(false);
+					l_sceneObject.gameObject.SetActive(false);
 
                     l_platforms = InfiniteObjectManager.instance.scenes.ToArray();
 					
