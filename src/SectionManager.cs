@@ -618,7 +618,7 @@ public class SectionManager : MonoBehaviour {
 		loadEra( GameInfo.Instance().getEra(), E_Section.E_Section0 );
 
         m_infiniteSetManager.reset();
-		if( (int)GameInfo.Instance().getEra() == 0 )
+		if( GameInfo.Instance().getEra() == E_Era.E_JURASSIC_ERA )
 		{
 			if(GameInfo.Instance().getTutorial() == 1)
 			{
