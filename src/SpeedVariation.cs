@@ -59,7 +59,6 @@ public class SpeedVariation : MonoBehaviour {
 		}
 		
 		
-		float dif = (newvalue) * ( endValue - modvalue);
 		return ( modvalue + ( newvalue * ( endValue - modvalue ) ));
 		
 	}
