@@ -51,9 +51,9 @@ public class CoinObject : MonoBehaviour
         }
         else
         {
-            Vector3 vector = PlayerController.instance.transform.InverseTransformPoint(this.transform.position);
+            Vector3 inPlayerSpace = PlayerController.instance.transform.InverseTransformPoint(this.transform.position);
             // Pickup box in player space: x within 1, y from -2 to 3, z within 2.
-            if (Mathf.Abs(vector.x) <= 1f && vector.y >= -2f && vector.y <= 3f && Mathf.Abs(vector.z) <= 2f)
+            if (Mathf.Abs(inPlayerSpace.x) <= 1f && inPlayerSpace.y >= -2f && inPlayerSpace.y <= 3f && Mathf.Abs(inPlayerSpace.z) <= 2f)
             {
                 GameInfo.Instance().setCoins(GameInfo.Instance().getCoins() + 1);
                 // Coins taken inside a portal skip the achievement count.
