@@ -263,9 +263,9 @@ public class PowerUpController : MonoBehaviour
 		{
 			Timer += Time.deltaTime * 1f;
 			progressBar.gameObject.SetActive(true);
-			// The bar shrinks from full to empty: with a 10 s power at Timer 2.5, f = 0.75.
-			float f = 1f - Timer / targetTime;
-			progressBar.clipTopRight = new Vector2(f, 1f);
+			// The bar shrinks from full to empty: with a 10 s power at Timer 2.5, fill = 0.75.
+			float fill = 1f - Timer / targetTime;
+			progressBar.clipTopRight = new Vector2(fill, 1f);
 		}
 	}
 
