@@ -1379,7 +1379,7 @@ public class GameInfo
 		// times the score multiplier. Integer division drops the remainder. For example, coin 50,
 		// distance 600 and multiplier 10 give 600 / 250 = 2, so (50 + 600 + 200) * 10 = 8500. Set
 		// the multiplier before calling this, because it is read at the time of the call.
-		m_score = (coin_ + distance_ + ((int)distance_ / 250 * 100)) * m_scoreMultiplier;
+		m_score = (coin_ + distance_ + (distance_ / 250 * 100)) * m_scoreMultiplier;
 	}
     /// <summary>
     /// Gets the score.

@@ -248,7 +248,7 @@ public class IngameObjectiveController : MonoBehaviour {
 		
 		// For example, with a span of 400 and 3 items, delta is 100 and the items sit at midpoint
 		// -100, 0 and +100 along the line.
-		Vector3 rStart = start + 0.5f * (end - start) - ((float)(count - 1) / 2.0f) * delta * dif;
+		Vector3 rStart = start + 0.5f * (end - start) - ((count - 1) / 2.0f) * delta * dif;
 		
 		MyDebug.Log ("start: " + rStart);
 		

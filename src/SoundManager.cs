@@ -31,7 +31,7 @@ public class SoundManager : MonoBehaviour {
 		sfxSource = new AudioSource[20];
 		for(int i = 0; i < sfxSource.Length;i++)
 		{
-			sfxSource[i] = (AudioSource)gameObject.AddComponent<AudioSource>();
+			sfxSource[i] = gameObject.AddComponent<AudioSource>();
 		}
 	}
 
