@@ -420,10 +420,7 @@ public class EraSelection : MonoBehaviour {
 		// unlock objects keep whatever state the scene or an earlier call left them in.
 		if(GameInfo.Instance().getAssetBundleStatus(SectionManager.E_Era.E_JURASSIC_ERA)==1)
 			{
-				// The Jurassic check compares the era's integer value with 0, while the other eras
-				// compare enum values; this stays right only while E_JURASSIC_ERA keeps the value
-				// 0.
-				if((int)GameInfo.Instance().getEra()==0)
+				if(GameInfo.Instance().getEra() ==SectionManager.E_Era.E_JURASSIC_ERA)
 				{
 					
 					if (AssetBundleManager.Instance().isDebug) {
