@@ -46,44 +46,44 @@ public class InGameUi : MonoBehaviour
 			CameraMovement.instance.isShaking = false;
 			countDownTimer += Time.deltaTime;
 			// For example, 1.3 s elapsed gives (int)2.7 = 2, so the second beep plays.
-			int iTemp = ((int)(4.0f - countDownTimer));
-			ActiveCount = iTemp;
+			int digit = ((int)(4.0f - countDownTimer));
+			ActiveCount = digit;
 
-			switch(iTemp)
+			switch(digit)
 				{
 					case 0:
 					{
 						// The beep only plays on the first frame a digit turns on, because after
 						// that the object is already active.
-						if(!timeobject[iTemp].activeSelf && GameInfo.Instance().getSfxOn())
+						if(!timeobject[digit].activeSelf && GameInfo.Instance().getSfxOn())
 						{
 							SoundManager.instance.playeSfxSound("countdown_beep",0.5f,false);
-						}						timeobject[iTemp].SetActive(true);
-						timeobject[iTemp+1].SetActive(false);
+						}						timeobject[digit].SetActive(true);
+						timeobject[digit+1].SetActive(false);
 					}
 					break;
 					case 1:
 					{
-						if(!timeobject[iTemp].activeSelf && GameInfo.Instance().getSfxOn())
+						if(!timeobject[digit].activeSelf && GameInfo.Instance().getSfxOn())
 						{
 							SoundManager.instance.playeSfxSound("countdown_beep",0.5f,false);
-						}						timeobject[iTemp].SetActive(true);
-						timeobject[iTemp+1].SetActive(false);
+						}						timeobject[digit].SetActive(true);
+						timeobject[digit+1].SetActive(false);
 					}
 					break;
 					case 2:
 					{
-						if(!timeobject[iTemp].activeSelf && GameInfo.Instance().getSfxOn())
+						if(!timeobject[digit].activeSelf && GameInfo.Instance().getSfxOn())
 						{
 							SoundManager.instance.playeSfxSound("countdown_beep",0.5f,false);
-						}						timeobject[iTemp].SetActive(true);
-						timeobject[iTemp+1].SetActive(false);
+						}						timeobject[digit].SetActive(true);
+						timeobject[digit+1].SetActive(false);
 					}
 					break;
 					case 3:
 					{
 						CameraFade.instance.fadeOut(true);
-						timeobject[iTemp].SetActive(true);
+						timeobject[digit].SetActive(true);
 					}
 					break;
 				}
