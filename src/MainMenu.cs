@@ -46,11 +46,11 @@ public class MainMenu : MonoBehaviour {
 
         if(AddsController.instance.showAds)
         {
-            float iTemp = UnityEngine.Random.value;
+            float roll = UnityEngine.Random.value;
             showInterstialAd = !showInterstialAd;
             MyDebug.Log(" @@@@@ Inside Main MEnu OnEnable() : showInterstialAd   " + showInterstialAd);
             // There is about a 20% chance per menu entry of offering the AdColony rewarded video.
-            if (iTemp < 0.2f)
+            if (roll < 0.2f)
                 AddsController.instance.AdColonyV4VC();
         }
 
