@@ -121,22 +121,22 @@ public class CharacterSelection : MonoBehaviour
 			}
 			else if (touch.phase == TouchPhase.Moved && !m_swiped)
 			{
-				Vector2 vector = touch.position - touchStartPosition;
+				Vector2 drag = touch.position - touchStartPosition;
 				// A zero horizontal delta is nudged to 1 so that a purely vertical drag still has
 				// a nonzero x.
-				if (vector.x == 0f)
+				if (drag.x == 0f)
 				{
-					vector.x = 1f;
+					drag.x = 1f;
 				}
 
-				if (!(Mathf.Abs(vector.x) > dragDistance) && !(Mathf.Abs(vector.y) > dragDistance))
+				if (!(Mathf.Abs(drag.x) > dragDistance) && !(Mathf.Abs(drag.y) > dragDistance))
 				{
 					return;
 				}
 
 				// Only mostly-horizontal drags page the carousel. Dragging right shows the
 				// previous character and dragging left shows the next one.
-				if (Mathf.Abs(vector.x) > Mathf.Abs(vector.y))
+				if (Mathf.Abs(drag.x) > Mathf.Abs(drag.y))
 				{
 					if (touch.position.x > touchStartPosition.x && m_acceptInput)
 					{
