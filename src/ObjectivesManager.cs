@@ -624,13 +624,13 @@ public class ObjectivesManager : MonoBehaviour {
 	{
 		// Chase IDs are assumed to run in sequence from the first entry; IDs out of range are
 		// clamped to the first or last entry. With a first ID of 50, ID 52 maps to index 2.
-		int tempID = _objectiveID - m_ChaseObjective[0].objctvID ;
-		if(tempID < 0)
-			tempID = 0 ;
-		else if(tempID >= m_ChaseObjective.Length)
-			tempID = m_ChaseObjective.Length - 1 ;
+		int index = _objectiveID - m_ChaseObjective[0].objctvID ;
+		if(index < 0)
+			index = 0 ;
+		else if(index >= m_ChaseObjective.Length)
+			index = m_ChaseObjective.Length - 1 ;
 
-		return m_ChaseObjective[tempID];
+		return m_ChaseObjective[index];
 	}
 
 	/// <summary>
