@@ -1300,69 +1300,69 @@ public class GameInfo
         // The counts array must hold at least five entries, or the indexing throws before any
         // count changes. Its order per era matches getCollectablesCountForEra, so a claim built
         // from that array takes back the same items.
-        int a = 0;
+        int remaining = 0;
 		switch (_Era) {
 			case SectionManager.E_Era.E_JURASSIC_ERA :
-				a = getEgg()-_DecreaseCnt[0];                 
+				remaining = getEgg()-_DecreaseCnt[0];                 
 				// Each count is clamped at zero. Asking for more than is held leaves 0 rather than
 				// a negative number.
-				setEgg (a < 0 ? 0 : a);
-                a = getBone () - _DecreaseCnt[1];
-                setBone (a < 0 ? 0 : a);
-                a =  getTooth () - _DecreaseCnt[2];
-                setTooth (a < 0 ? 0 : a);
-                a = getFootPrints () - _DecreaseCnt[3];
-                setFootPrints (a < 0 ? 0 : a);
-                a = getClaws () - _DecreaseCnt[4];
-                setClaws (a < 0 ? 0 : a);
+				setEgg (remaining < 0 ? 0 : remaining);
+                remaining = getBone () - _DecreaseCnt[1];
+                setBone (remaining < 0 ? 0 : remaining);
+                remaining =  getTooth () - _DecreaseCnt[2];
+                setTooth (remaining < 0 ? 0 : remaining);
+                remaining = getFootPrints () - _DecreaseCnt[3];
+                setFootPrints (remaining < 0 ? 0 : remaining);
+                remaining = getClaws () - _DecreaseCnt[4];
+                setClaws (remaining < 0 ? 0 : remaining);
 				break;
 			case SectionManager.E_Era.E_ROMAN_ERA :
-                a = getRomanHelmet () - _DecreaseCnt[0];
-                setRomanHelmet (a < 0 ? 0 : a);
-                a = getRomanShield () - _DecreaseCnt[1];
-                setRomanShield (a < 0 ? 0 : a);
-                a =getBodyArmor () - _DecreaseCnt[2];
-                setBodyArmor (a < 0 ? 0 : a);
-                a = getSword () - _DecreaseCnt[3];
-                setSword (a < 0 ? 0 : a);
-                a = getSandal () - _DecreaseCnt[4];
-                setSandal (a < 0 ? 0 : a);
+                remaining = getRomanHelmet () - _DecreaseCnt[0];
+                setRomanHelmet (remaining < 0 ? 0 : remaining);
+                remaining = getRomanShield () - _DecreaseCnt[1];
+                setRomanShield (remaining < 0 ? 0 : remaining);
+                remaining =getBodyArmor () - _DecreaseCnt[2];
+                setBodyArmor (remaining < 0 ? 0 : remaining);
+                remaining = getSword () - _DecreaseCnt[3];
+                setSword (remaining < 0 ? 0 : remaining);
+                remaining = getSandal () - _DecreaseCnt[4];
+                setSandal (remaining < 0 ? 0 : remaining);
 				break;
 			case SectionManager.E_Era.E_FUTURISTIC_ERA :
-                a = getMicrochip() - _DecreaseCnt[0];
-                setMircoChip(a < 0 ? 0 : a);
-                a = getRobotHead() - _DecreaseCnt[1];
-                setRobotHead(a < 0 ? 0 : a);
-                a = getRobotEye() - _DecreaseCnt[2];
-                setRobotEye(a < 0 ? 0 : a);
-                a = getWheel() - _DecreaseCnt[3];
-                setWheel(a < 0 ? 0 : a);
-                a = getRobotHand() - _DecreaseCnt[4];
-                setRobotHand(a < 0 ? 0 : a);
+                remaining = getMicrochip() - _DecreaseCnt[0];
+                setMircoChip(remaining < 0 ? 0 : remaining);
+                remaining = getRobotHead() - _DecreaseCnt[1];
+                setRobotHead(remaining < 0 ? 0 : remaining);
+                remaining = getRobotEye() - _DecreaseCnt[2];
+                setRobotEye(remaining < 0 ? 0 : remaining);
+                remaining = getWheel() - _DecreaseCnt[3];
+                setWheel(remaining < 0 ? 0 : remaining);
+                remaining = getRobotHand() - _DecreaseCnt[4];
+                setRobotHand(remaining < 0 ? 0 : remaining);
 				break;
 			case SectionManager.E_Era.E_NEWYORKCITY_ERA:
-                a = getPoliceCap() - _DecreaseCnt[0];
-                setPoliceCap(a < 0 ?  0 : a);
-                a = getPoliceBadge() - _DecreaseCnt[1];
-                setPoliceBadge(a < 0 ? 0 : a);
-                a = getPoliceBat() - _DecreaseCnt[2];
-                setPoliceBat(a < 0 ? 0 : a);
-                a = getPoliceStar() - _DecreaseCnt[3];
-                setPoliceStar(a < 0 ? 0 : a);
-                a = getPoliceHandCuffs() - _DecreaseCnt[4];
-                setPoliceHandCuffs(a < 0 ? 0 : a);
+                remaining = getPoliceCap() - _DecreaseCnt[0];
+                setPoliceCap(remaining < 0 ?  0 : remaining);
+                remaining = getPoliceBadge() - _DecreaseCnt[1];
+                setPoliceBadge(remaining < 0 ? 0 : remaining);
+                remaining = getPoliceBat() - _DecreaseCnt[2];
+                setPoliceBat(remaining < 0 ? 0 : remaining);
+                remaining = getPoliceStar() - _DecreaseCnt[3];
+                setPoliceStar(remaining < 0 ? 0 : remaining);
+                remaining = getPoliceHandCuffs() - _DecreaseCnt[4];
+                setPoliceHandCuffs(remaining < 0 ? 0 : remaining);
 				break;
 			case SectionManager.E_Era.E_SVARTALFNEIM_ERA:
-                a = getDwarfShield() - _DecreaseCnt[0];
-                setDwarfShield(a < 0 ? 0 : a);
-                a = getDwarfHelmet() - _DecreaseCnt[1];
-                setDwarfHelmet(a < 0 ? 0 : a);
-                a = getDwarfCrossBow() - _DecreaseCnt[2];
-                setDwarfCrossBow(a < 0 ? 0 : a);
-                a = getDwarfHammar() - _DecreaseCnt[3];
-                setDwarfHammar(a < 0 ? 0 : a);
-                a = getDwarfAxe() - _DecreaseCnt[4];
-                setDwarfAxe(a < 0 ? 0 : a);
+                remaining = getDwarfShield() - _DecreaseCnt[0];
+                setDwarfShield(remaining < 0 ? 0 : remaining);
+                remaining = getDwarfHelmet() - _DecreaseCnt[1];
+                setDwarfHelmet(remaining < 0 ? 0 : remaining);
+                remaining = getDwarfCrossBow() - _DecreaseCnt[2];
+                setDwarfCrossBow(remaining < 0 ? 0 : remaining);
+                remaining = getDwarfHammar() - _DecreaseCnt[3];
+                setDwarfHammar(remaining < 0 ? 0 : remaining);
+                remaining = getDwarfAxe() - _DecreaseCnt[4];
+                setDwarfAxe(remaining < 0 ? 0 : remaining);
 				break;
 		}
 		// The result is true on every path, including an era with no case, which changes nothing.
