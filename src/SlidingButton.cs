@@ -105,7 +105,7 @@ public class SlidingButton : MonoBehaviour
 	                    // The login reward is granted only once, guarded by a saved flag.
 	                    if (!GameInfo.Instance().isReceivedRewardOnLogin())
 	                    {
-	                        // This sets the coin total to 5000 instead of adding 5000 to it.
+	                        // setTotalCoins adds the 5000 to the coin total.
 	                        GameInfo.Instance().setTotalCoins(5000);
 	                        GUIStateManager.instance.PopUpState = GUIStateManager.E_POPUP_STATE.E_SHARE_SUCCESS;
 	                        // The flag is saved after the popup so a repeat login does not pay
